@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DegreeInfo{
+
+	void Start () {
+
+    }
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,4 @@
+public enum EffType
+{
+	eff_TLPengZhuang
+}

@@ -1,0 +1,5 @@
+public enum Eff_Messenger
+{
+	play_eff,
+	play_followEff
+}

@@ -1,0 +1,4 @@
+public interface HitInterface
+{
+	void Hit(MyRole m);
+}

@@ -1,0 +1,4 @@
+namespace HttpDelegate
+{
+	public delegate void HttpCallBack(int code, string result);
+}
