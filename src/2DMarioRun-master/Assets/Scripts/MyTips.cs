@@ -1,0 +1,107 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 飘字提示：显示一段文字，片刻后隐藏
+/// </summary>
+public class MyTips : MonoBehaviour
+{
+    private static MyTips _instance;
+    public static MyTips Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new MyTips();
+            }
+            return _instance;
+        }
+    }
+
+    /// <summary> 提示框 </summary>
+    public GameObject tipsObj;
+    /// <summary> 提示文字 </summary>
+    public Text tipsText;
+    /// <summary> 显示时长（秒） </summary>
+    public float showTime = 1.5f;
+    /// <summary> 提示框原来的父节点 </summary>
+    private Transform tipsParent;
+    private bool parentSaved;
+    private bool showing;
+
+    public void Awake()
+    {
+        _instance = this;
+    }
+
+    void Start()
+    {
+        saveParent();
+        if (tipsObj != null && !showing)
+        {
+            tipsObj.SetActive(false);
+        }
+    }
+
+    /// <summary> 在默认位置显示提示 </summary>
+    public void openTips(string str)
+    {
+        saveParent();
+        if (tipsObj != null && tipsObj.transform.parent != tipsParent)
+        {
+            tipsObj.transform.SetParent(tipsParent, false);
+        }
+        showTips(str);
+    }
+
+    /// <summary> 在指定界面上显示提示（如商店打开时显示在商店之上） </summary>
+    public void openTips(Transform parent, string str)
+    {
+        saveParent();
+        if (tipsObj != null && parent != null)
+        {
+            tipsObj.transform.SetParent(parent, false);
+        }
+        showTips(str);
+    }
+
+    /// <summary> 记住提示框原来的父节点 </summary>
+    private void saveParent()
+    {
+        if (!parentSaved && tipsObj != null)
+        {
+            tipsParent = tipsObj.transform.parent;
+            parentSaved = true;
+        }
+    }
+
+    private void showTips(string str)
+    {
+        Debug.Log("MyTips-->" + str);
+        if (tipsObj == null || tipsText == null)
+        {
+            return;
+        }
+        tipsText.text = str;
+        tipsObj.SetActive(true);
+        showing = true;
+        CancelInvoke("closeTips");
+        Invoke("closeTips", showTime);
+    }
+
+    /// <summary> 隐藏提示，回到原来的父节点 </summary>
+    private void closeTips()
+    {
+        if (tipsObj == null)
+        {
+            return;
+        }
+        showing = false;
+        tipsObj.SetActive(false);
+        if (tipsObj.transform.parent != tipsParent)
+        {
+            tipsObj.transform.SetParent(tipsParent, false);
+        }
+    }
+}

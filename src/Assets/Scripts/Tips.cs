@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// 路上的提示牌
+/// </summary>
+public class Tips : MonoBehaviour {
+    public void DestroySelf() {
+        Destroy(gameObject);
+    }
+}
