@@ -18,6 +18,7 @@ namespace UnityEngine
         static readonly List<(float time, Object obj)> timedDestroy = new List<(float, Object)>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Invocation> invocations = new List<Invocation>();
+        static readonly List<Action> posted = new List<Action>();
         static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         static readonly List<(string name, LoadSceneMode mode)> pendingLoads = new List<(string, LoadSceneMode)>();
         static readonly List<AsyncOperation> asyncLoads = new List<AsyncOperation>();
@@ -46,6 +47,9 @@ namespace UnityEngine
             if (deferDepth == 0) awakePending();
         }
 
+        /// <summary>Host input (a click, a press) runs at the start of the next frame's Update, as the event system does.</summary>
+        public static void post(Action a) { posted.Add(a); }
+
         /// <summary>Makes an object a prefab: kept out of the scene, never updated, only cloned by Instantiate.</summary>
         public static GameObject prefab(GameObject go)
         {
@@ -65,7 +69,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToList()) if (g.transform.parent == null && !g.destroyed) destroyNow(g);
             objects.Clear(); pendingAwake.Clear(); pendingDestroy.Clear(); timedDestroy.Clear();
-            routines.Clear(); invocations.Clear(); pendingLoads.Clear(); asyncLoads.Clear();
+            routines.Clear(); invocations.Clear(); posted.Clear(); pendingLoads.Clear(); asyncLoads.Clear();
             touching.Clear(); loadedScenes.Clear(); quit = false;
             Scene.active = new Scene("") { isLoaded = true };
             Time.timeScale = 1;
@@ -86,6 +90,7 @@ namespace UnityEngine
                 Time.time += Time.deltaTime;
                 foreach (var b in behaviours()) if (b.isActiveAndEnabled && b.awoken && !b.started && live(b)) { b.started = true; call(b, "Start"); }
                 flushDestroy();
+                foreach (Action a in posted.ToList()) { posted.Remove(a); try { a(); } catch (Exception ex) { report(ex is TargetInvocationException t ? t.InnerException : ex); } }
                 foreach (var b in behaviours()) if (b.started && b.isActiveAndEnabled && live(b)) call(b, "Update");
                 flushDestroy();
                 runInvokes();

@@ -10,6 +10,8 @@ public abstract class PlayerTest
 {
     protected PlayerTest()
     {
+        // no test calls the game's written server addresses: they go to this machine (a closed port unless a test starts the server stand-in)
+        if (Environment.GetEnvironmentVariable("GAME_SERVER") == null) Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
         Engine.reset();
         PlayerPrefs.reload();
@@ -22,5 +24,20 @@ public abstract class PlayerTest
     protected static void run(float seconds)
     {
         for (float t = 0; t < seconds; t += 1f / 45) Engine.step(1f / 45);
+    }
+}
+
+/// <summary>The example host's scenes registered, as the program joins the classes; type() runs a host command.</summary>
+public abstract class ExampleTest : PlayerTest
+{
+    protected ExampleTest() { Scenes.registerAll(); }
+
+    protected static void type(string line) => Program.command(line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries));
+
+    /// <summary>Starts the game at its splash scene and runs it to the start screen.</summary>
+    protected static void launch()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Splash");
+        run(6);
     }
 }
