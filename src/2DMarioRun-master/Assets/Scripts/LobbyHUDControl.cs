@@ -472,7 +472,7 @@ public class LobbyHUDControl : MonoBehaviour
             openPifu();
             return;
         }
-        if (GameData.UnLockNewScene[levelID] < 1) {
+        if (levelID > 0 && GameData.UnLockNewScene[levelID - 1] < 1) {
             jiesuoMap();
             closePifu();
             return;
