@@ -18,13 +18,15 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b)
         {
-            bool an = a is null || a.destroyed, bn = b is null || b.destroyed;
+            bool an = dead(a), bn = dead(b);
             if (an || bn) return an && bn;
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
-        public override bool Equals(object o) => o is Object u ? this == u : (o == null && destroyed);
+        public static implicit operator bool(Object o) => !dead(o);
+        public override bool Equals(object o) => o is Object u ? this == u : (o == null && dead(this));
+        /// <summary>Destroyed, or a component made with new and never added to an object: equals null, as in Unity.</summary>
+        static bool dead(Object o) => o is null || o.destroyed || (o is Component c && c.gameObject is null);
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().Name + ")";
         public int GetInstanceID() => base.GetHashCode();

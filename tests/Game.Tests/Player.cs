@@ -8,10 +8,18 @@ using Xunit;
 /// <summary>A fresh engine stand-in for each test: no objects, no scenes, empty saves in a folder of its own.</summary>
 public abstract class PlayerTest
 {
+    /// <summary>The server stand-in (stubs/server), started once on a free loopback port before any test reaches the game's addresses.</summary>
+    protected static readonly string server = GameServer.start(0);
+
+    static PlayerTest()
+    {
+        // no test calls the game's written server addresses: GAME_SERVER points them at the server stand-in
+        Environment.SetEnvironmentVariable("GAME_SERVER", server);
+    }
+
     protected PlayerTest()
     {
-        // no test calls the game's written server addresses: they go to this machine (a closed port unless a test starts the server stand-in)
-        if (Environment.GetEnvironmentVariable("GAME_SERVER") == null) Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
         Engine.reset();
         PlayerPrefs.reload();

@@ -455,6 +455,7 @@ public class MyPlayer : MyRole {
 	{
 		Debug.Log ("当前金币数："+GameData.gold);
 		Gold.Instance.setGold (GameData.Instance.heroObj.dataArray [GameData.heroID].Zengjiajinbi);
+		GameHUDControl.Instance.shoujijinbi += GameData.Instance.heroObj.dataArray [GameData.heroID].Zengjiajinbi;
 		Music.Instance().playSound("Audio_GetCoin");
 	}
 	void CollideQiZi(Collider collider){

@@ -271,6 +271,7 @@ public class CameraControl : MonoBehaviour
 				{
 					organ.deactivation ();
 				}	
+				waitTime = 0;
 				lookOrganState = 2;
 			}
 			break;

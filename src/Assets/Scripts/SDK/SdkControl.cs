@@ -17,8 +17,8 @@ public class SdkControl : MonoBehaviour {
 
     static string orderID;   
     static int sendIndex = -1;
-    static string[] payName = new string[]{"6元金币","18元金币","36元金币","64元金币","12元神秘少女","6元葱妹","18元花和尚","18元怪物杀手","30元偶像英雄"};      //billindex对应金币商品名
-    static double[] payPrice = new double[] { 6, 18, 36, 64, 12, 6, 18, 18, 30 };     //billindex对应金币商品价格
+    static string[] payName = new string[]{"6元金币","18元金币","36元金币","64元金币","12元神秘少女","6元葱妹","18元花和尚","18元怪物杀手","30元偶像英雄","恢复购买"};      //billindex对应金币商品名
+    static double[] payPrice = new double[] { 6, 18, 36, 64, 12, 6, 18, 18, 30, 0 };     //billindex对应金币商品价格
 
     [HideInInspector]
     public bool isShowMoreGame;

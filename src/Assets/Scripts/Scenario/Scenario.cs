@@ -55,6 +55,7 @@ public class Scenario
             yield return new WaitForSeconds(0.2f);
             while (!isInputDele())
                 yield return null;
+            yield return null;
         }
         isEndIE = true;
     }

@@ -164,7 +164,7 @@ public class MyHttp : MonoBehaviour
                 isHave = true;
                 break;
             }
-         
+            if (m_pVers[i] < m_gVers[i]) break;
         }
 
         return isHave;
@@ -188,7 +188,7 @@ public class MyHttp : MonoBehaviour
                 isHave = true;
                 break;
             }
-          
+            if (m_pVers[i] < m_gVers[i]) break;
         }
 
         return isHave;
