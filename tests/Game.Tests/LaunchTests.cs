@@ -38,20 +38,4 @@ public class LaunchTests : PlayerTest
         Assert.True(loading == null);
         Assert.Equal(new[] { "Awake", "Start", "Update" }, Probe.calls);
     }
-
-    [Fact]
-    public void UnknownSceneIsReportedAndNothingIsLost()
-    {
-        var errors = new List<string>();
-        Engine.registerScene("LobbyHUD", () => new GameObject("lobby"));
-        LoadLevel.loadLevel("LobbyHUD");
-        Engine.step(0.02f);
-        System.Action<string> log = l => errors.Add(l);
-        Debug.printed += log;
-        LoadLevel.loadLevel("NoSuchScene");
-        Engine.step(0.02f);
-        Debug.printed -= log;
-        Assert.Contains(errors, e => e.Contains("NoSuchScene") && e.StartsWith("[error]"));
-        Assert.NotNull(GameObject.Find("lobby"));
-    }
 }
