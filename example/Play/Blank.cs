@@ -25,7 +25,7 @@ public static class Blank
         if (t == typeof(Transform) || t == typeof(RectTransform)) return ui(name, parent).transform;
         if (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Engine).Assembly && !t.IsAbstract)
             return ui(name, parent).AddComponent(t);
-        if (t == typeof(Sprite) || t == typeof(AudioClip) || t == typeof(Material) || t == typeof(Texture2D))
+        if (t == typeof(Sprite) || t == typeof(AudioClip))
         {
             var a = (UnityEngine.Object)Activator.CreateInstance(t);
             a.name = name;

@@ -66,11 +66,9 @@ namespace DG.Tweening
                 default: return 1 - (1 - t) * (1 - t);
             }
         }
-        public void Kill() { running.Remove(this); }
     }
 
     public class Tweener : Tween { }
-    public class Sequence : Tween { }
 
     public static class TweenSettingsExtensions
     {

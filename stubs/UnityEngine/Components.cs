@@ -15,7 +15,6 @@ namespace UnityEngine
         public Vector3 max => center + extents;
         public bool Intersects(Bounds b) =>
             min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
-        public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
         public bool IntersectRay(Ray ray, out float distance)
         {
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
@@ -54,16 +53,10 @@ namespace UnityEngine
         public override Bounds bounds => box(center, size);
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-        public override Bounds bounds => box(center, Vector3.one * radius * 2);
-    }
 
     public class BoxCollider2D : Behaviour
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         public Vector2 offset;
         public bool isTrigger;
     }
@@ -73,7 +66,7 @@ namespace UnityEngine
     public class CharacterController : Collider
     {
         public Vector3 center = Vector3.zero;
-        public float height = 2, radius = 0.5f, slopeLimit = 45, stepOffset = 0.3f;
+        public float height = 2, radius = 0.5f;
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
         public override Bounds bounds => box(center, new Vector3(radius * 2, Math.Max(height, radius * 2), radius * 2));
@@ -87,7 +80,6 @@ namespace UnityEngine
             transform.position = p;
             return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
-        public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
     }
 
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
@@ -102,7 +94,6 @@ namespace UnityEngine
         public RigidbodyConstraints constraints;
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
         public void AddForce(Vector3 force, ForceMode mode) { velocity += mode == ForceMode.Force ? force * Time.fixedDeltaTime / mass : force; }
-        public void MovePosition(Vector3 p) { transform.position = p; }
         public void AddRelativeTorque(Vector3 torque) { angularVelocity += transform.rotation * torque * Time.fixedDeltaTime / mass; }
     }
 
@@ -141,7 +132,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity)
         {
             var hits = new List<RaycastHit>();
@@ -150,19 +140,13 @@ namespace UnityEngine
                     hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d), normal = -ray.direction });
             return hits.OrderBy(h => h.distance).ToArray();
         }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
-        {
-            var all = RaycastAll(ray, maxDistance);
-            hit = all.FirstOrDefault();
-            return all.Length > 0;
-        }
     }
 
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
-        public Color backgroundColor = Color.black;
+        public Color backgroundColor = new Color(0, 0, 0);
         public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
         public bool orthographic;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
@@ -207,7 +191,6 @@ namespace UnityEngine
         public void Play() { playing = true; paused = false; startedAt = Time.time; }
         public void Stop() { playing = false; paused = false; }
         public void Pause() { if (!paused) { paused = true; pausedAt = Time.time; } }
-        public void UnPause() { if (paused) { paused = false; startedAt += Time.time - pausedAt; } }
         public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1);
         public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) oneShots.Add(c); }
     }
@@ -243,15 +226,8 @@ namespace UnityEngine
             unchecked { int h = (int)2166136261; foreach (char c in name) h = (h ^ c) * 16777619; return h; }
         }
         public void SetBool(string name, bool v) => parameters[name] = v;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-        public void SetInteger(string name, int v) => parameters[name] = v;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public void SetFloat(string name, float v) => parameters[name] = v;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0;
         public void SetTrigger(string name) { triggers.Add(name); Play(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
         public void Play(string name) { state = name; enteredAt = Time.time; }
-        public void Play(string name, int layer, float t = 0) => Play(name);
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { state = state, normalizedTime = Time.time - enteredAt };
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => new[] { new AnimatorClipInfo { clip = new AnimationClip { name = state } } };
     }
@@ -267,7 +243,6 @@ namespace UnityEngine
         public void PlayQueued(string name) { queued.Add(name); }
         public readonly List<string> queued = new List<string>();
         public void Stop() { playing = null; }
-        public bool IsPlaying(string name) => isPlaying && playing == name;
     }
 
     /// <summary>Records plays and emitted particles.</summary>
@@ -278,22 +253,10 @@ namespace UnityEngine
         public int plays { get; private set; }
         public bool loop;
         public void Play() { isPlaying = true; plays++; }
-        public void Play(bool withChildren) => Play();
         public void Stop() { isPlaying = false; }
-        public void Stop(bool withChildren) => Stop();
-        public void Pause() { isPlaying = false; }
-        public void Clear() { particleCount = 0; }
         public void Emit(int count) { particleCount += count; }
     }
 
-    public class Renderer : Component
-    {
-        public bool enabled = true;
-        public Material material = new Material();
-        public Material sharedMaterial;
-    }
-    public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
 
     public class GUIContent
     {

@@ -83,8 +83,6 @@ namespace UnityEngine
             {
                 processLoads();
                 frame++;
-                Time.frameCount = frame;
-                Time.unscaledDeltaTime = dt;
                 Time.realtimeSinceStartup += dt;
                 Time.deltaTime = dt * Time.timeScale;
                 Time.time += Time.deltaTime;
@@ -337,8 +335,6 @@ namespace UnityEngine
         internal class Routine
         {
             public MonoBehaviour owner;
-            public IEnumerator root;
-            public string methodName;
             public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public object wait;
             public float until;
@@ -349,7 +345,7 @@ namespace UnityEngine
         internal static Coroutine startCoroutine(MonoBehaviour owner, IEnumerator e)
         {
             if (e == null) return null;
-            var r = new Routine { owner = owner, root = e, startFrame = frame, methodName = e.GetType().Name.Split('>')[0].TrimStart('<') };
+            var r = new Routine { owner = owner, startFrame = frame };
             r.stack.Push(e);
             advance(r);
             if (!r.handle.done) routines.Add(r);
@@ -379,7 +375,6 @@ namespace UnityEngine
                 if (cur is IEnumerator nested && !(cur is CustomYieldInstruction)) { r.stack.Push(nested); continue; }
                 r.wait = cur;
                 if (cur is WaitForSeconds w) r.until = Time.time + w.seconds;
-                if (cur is WaitForSecondsRealtime wr) r.until = Time.realtimeSinceStartup + wr.seconds;
                 return;
             }
         }
@@ -389,7 +384,6 @@ namespace UnityEngine
             switch (r.wait)
             {
                 case WaitForSeconds _: return Time.time >= r.until - 1e-5f;
-                case WaitForSecondsRealtime _: return Time.realtimeSinceStartup >= r.until - 1e-5f;
                 case AsyncOperation op: return op.isDone;
                 case CustomYieldInstruction c: return !c.keepWaiting;
                 case Coroutine c: return c.done;
@@ -415,7 +409,6 @@ namespace UnityEngine
             invocations.Add(new Invocation { owner = owner, name = name, time = Time.time + time, rate = rate });
         }
         internal static void cancelInvoke(MonoBehaviour owner, string name) { invocations.RemoveAll(i => i.owner == owner && (name == null || i.name == name)); }
-        internal static bool isInvoking(MonoBehaviour owner, string name) => invocations.Any(i => i.owner == owner && (name == null || i.name == name));
 
         static void runInvokes()
         {

@@ -11,10 +11,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
     }
@@ -52,8 +50,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode k) => keys.Contains(k);
         public static bool GetKeyDown(KeyCode k) => keyDowns.Contains(k);
         public static bool GetKeyUp(KeyCode k) => keyUps.Contains(k);
-        public static bool anyKeyDown => keyDowns.Count > 0 || downs.Any(d => d);
-        public static int touchCount => 0;
     }
 
     public interface ILogger { bool logEnabled { get; set; } }
@@ -62,7 +58,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static ILogger logger { get; } = new Logger();
-        public static ILogger unityLogger => logger;
         /// <summary>Every line printed, for a host or test to read back.</summary>
         public static event Action<string> printed;
         static void write(string kind, object message)
@@ -73,11 +68,7 @@ namespace UnityEngine
             printed?.Invoke(line);
         }
         public static void Log(object message) => write("", message);
-        public static void LogWarning(object message) => write("[warning] ", message);
         public static void LogError(object message) => write("[error] ", message);
-        public static void LogException(Exception ex) => Engine.report(ex);
-        public static void DrawLine(Vector3 a, Vector3 b, Color c = default) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c = default) { }
     }
 
     public enum RuntimePlatform { WindowsEditor = 7, Android = 11, IPhonePlayer = 8, WindowsPlayer = 2, OSXEditor = 0 }
@@ -89,9 +80,7 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate = -1;
-        public static bool isPlaying => true;
         public static string dataPath => Path.Combine(AppContext.BaseDirectory, "Assets");
-        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
         /// <summary>UNITY_PERSISTENT_DATA_PATH sets the folder; else a folder under the user's temp.</summary>
         public static string persistentDataPath
         {
@@ -103,14 +92,12 @@ namespace UnityEngine
                 return p;
             }
         }
-        public static string version => "1.0";
         public static void Quit()
         {
             Debug.Log("[application] Quit");
             foreach (var b in Object.FindObjectsOfType<MonoBehaviour>()) Engine.call(b, "OnApplicationQuit");
             Engine.quit = true;
         }
-        public static void OpenURL(string url) { Debug.Log("[application] OpenURL " + url); }
     }
 
     public static class PlayerPrefs
@@ -152,16 +139,10 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text ?? "");
-        public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
     }
 
     public class Sprite : Object { }
-    public class Texture : Object { public int width, height; }
-    public class Texture2D : Texture { }
-    public class Material : Object { public Color color = Color.white; }
-    public class Font : Object { }
 
     public static class Resources
     {
@@ -188,7 +169,7 @@ namespace UnityEngine
                 }
                 if (type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(text) { name = Path.GetFileName(path) };
             }
-            if (type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Texture2D) || type == typeof(Material))
+            if (type == typeof(Sprite) || type == typeof(AudioClip))
             {
                 var blank = (Object)Activator.CreateInstance(type);
                 blank.name = Path.GetFileName(path);
@@ -196,32 +177,24 @@ namespace UnityEngine
             }
             return null;
         }
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-        public static void UnloadUnusedAssets() { }
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => "device-" + Environment.MachineName.ToLowerInvariant();
         public static string deviceModel => "dotnet " + Environment.Version;
-        public static string deviceName => Environment.MachineName;
-        public static int systemMemorySize => 4096;
     }
 
     public static class QualitySettings
     {
         static int level;
         public static void SetQualityLevel(int index) { level = index; }
-        public static int GetQualityLevel() => level;
     }
 
     public static class Screen
     {
         public static int width = 1280, height = 720;
-        public static int sleepTimeout;
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
@@ -234,12 +207,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute(float h = 8) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
 }
 
 namespace UnityEngine.SceneManagement
