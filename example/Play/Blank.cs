@@ -7,13 +7,14 @@ using UnityEngine.UI;
 public static class Blank
 {
     /// <summary>Fills each public field still unset with a blank placeholder: a child object (with the engine
-    /// component the field asks for), or a blank Sprite/AudioClip. Arrays are left for the builder to size.</summary>
-    public static T fill<T>(T b) where T : Component
+    /// component the field asks for, under parent or else the component's own object), or a blank Sprite/AudioClip.
+    /// Arrays are left for the builder to size.</summary>
+    public static T fill<T>(T b, Transform parent = null) where T : Component
     {
         foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             if (f.GetValue(b) is object v && !(v is UnityEngine.Object o && o == null)) continue;
-            object blank = make(f.FieldType, f.Name, b.transform);
+            object blank = make(f.FieldType, f.Name, parent ?? b.transform);
             if (blank != null) f.SetValue(b, blank);
         }
         return b;

@@ -1,6 +1,5 @@
 // The host example's run scenes: the levels Level0_0..2 and the guide Level_0_00 (the stage with its road, map, flag,
 // prop, tip and shop-role prefabs, the hero, the camera, cars, the guide arrow) and the game HUD with its panels.
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -188,19 +187,12 @@ public static partial class Scenes
         Blank.fill(game);
         hud.AddComponent<WinScript>().shengliPanel = Blank.ui("shengliPanel", hud.transform, false);
         var pause = hud.AddComponent<PauseScript>();
-        fillUnder(pause, pause.pauseObj = dialog(hud.transform, "pause", out pause.pausePanel));
+        Blank.fill(pause, pause.pauseObj = dialog(hud.transform, "pause", out pause.pausePanel));
         var pingju = hud.AddComponent<PingjuScript>();
         pingju.pingjuObj = dialog(hud.transform, "pingju", out pingju.pingjuPanel);
         var grab = hud.AddComponent<QiangjinbiScript>();
-        fillUnder(grab, dialog(hud.transform, "qiangjinbi", out grab.goldPanel));
+        Blank.fill(grab, dialog(hud.transform, "qiangjinbi", out grab.goldPanel));
         counters(hud.transform);
-    }
-
-    /// <summary>Blank.fill with the placeholders made under parent (a hidden panel).</summary>
-    static void fillUnder(Component b, Transform parent)
-    {
-        foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            if (f.GetValue(b) == null) f.SetValue(b, Blank.make(f.FieldType, f.Name, parent));
     }
 
     /// <summary>A trigger (or solid) box tagged as the code tests for.</summary>

@@ -475,7 +475,7 @@ namespace UnityEngine
         // ---------------- physics ----------------
         static void runTriggers()
         {
-            var cols = objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
+            var cols = colliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
@@ -507,6 +507,6 @@ namespace UnityEngine
                     if (b.isActiveAndEnabled && live(b)) call(b, message, other);
         }
 
-        internal static IEnumerable<Collider> colliders() => objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
+        internal static List<Collider> colliders() => objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
     }
 }
