@@ -80,7 +80,7 @@ public static partial class Scenes
         new GameObject("LevelControl").AddComponent<LevelControl>();
     }
 
-    /// <summary>A road piece: plain ones (width 1-4) carry a coin (the widest also a gem) as their attachment; a hazard
+    /// <summary>A road piece: plain ones (width 1-4) carry a coin as their attachment (the widest also a gem beside it); a hazard
     /// road (width 1) holds its trap under the obstacle, low on the road so that it meets a landing hero.</summary>
     static GameObject road(Road.RoadType type, int width, MyData.Tag? hazard)
     {
@@ -93,8 +93,8 @@ public static partial class Scenes
             r.attachment.transform.localPosition = new Vector3(width / 2f, 1, 0);
             if (width == 4)
             {
-                var gem = box(child("gem", r.attachment.transform), "Untagged", true, Vector3.zero, Vector3.one * 0.5f).AddComponent<BaoShiCtro>();
-                gem.transform.localPosition = new Vector3(0, 0.6f, 0);
+                var gem = box(child("gem", r.transform), "Untagged", true, Vector3.zero, Vector3.one * 0.5f).AddComponent<BaoShiCtro>();
+                gem.transform.localPosition = new Vector3(width / 2f, 1.6f, 0);
                 gem.colliderEff = fx("colliderEff");
                 gem.bompEff = fx("bompEff");
             }

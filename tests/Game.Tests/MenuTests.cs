@@ -244,11 +244,18 @@ public class MenuTests : ExampleTest, IDisposable
         Assert.False(Libao.Instance.libaoPlane.activeSelf);
         type("click Libao.openGonggao");
         Assert.True(Libao.Instance.gonggaoPanel.activeSelf);
+        Assert.Equal("新版本上线\n新地图已开放\n每日签到领金币", Libao.Instance.gonggaoText.text);
         run(1);
         Assert.Equal(("100", "10"), (Gold.Instance.text.text, Diamond.Instance.text.text));
 
+        type("click Libao.buyLibao 8");
         type("key Escape");
         Assert.Contains("LoadLevel-->loadNewLevel: LobbyHUD", log);
+        run(1.5f);
+        type("click LobbyHUDControl.moveRightUp");
+        type("click LobbyHUDControl.startGame");
+        Assert.True(MyTips.Instance.tipsObj.activeInHierarchy);   // the tip outlives the scene it was shown on
+        Assert.Equal("场景未解锁", MyTips.Instance.tipsText.text);
     }
 
     [Fact]

@@ -130,7 +130,7 @@ public class RunTests : ExampleTest, IDisposable
         Assert.StartsWith("20,", PlayerPrefs.GetString("levelMi"));
         Road wide = ahead<Road>(r => r.roadType == Road.RoadType.Type03);
         wide.SetAllAttach(true);
-        Transform gem = wide.attachment.transform.GetChild(0);
+        Transform gem = wide.transform.Find("gem");
         at(gem.position.x, 0.5f, 1);
         Assert.Equal(1, GameData.gold);
         Assert.Equal(1, hud.shoujijinbi);
@@ -139,6 +139,9 @@ public class RunTests : ExampleTest, IDisposable
         for (int x = 25; x <= 95; x += 5) at(x);
         at(GameObject.FindGameObjectWithTag("DaoJu").transform.position.x, 1.5f);
         Assert.Contains("碰到道具", log);
+        hud.chonglai();
+        at(wide.attachment.transform.position.x, 0.5f, 1);
+        Assert.Equal(1, GameData.gold);   // the coin taken before the restart does not pay again
     }
 
     [Theory]
@@ -172,7 +175,11 @@ public class RunTests : ExampleTest, IDisposable
     [Fact]
     public void J18_RevivePaysGoldOrOpensTheShopAndRestartGoesBackToTheFlag()
     {
-        play(nandu: 4);
+        play(flag: 40, nandu: 4);
+        hero.GapDeath();
+        run(2);
+        type("click GameHUDControl.chonglai");
+        Assert.Equal(40.5f, hero.transform.position.x);   // a run resumed at its saved flag restarts there
         GameData.siwangcishu = 2;
         dieIn("Gap");
         float death = hero.transform.position.x;
@@ -347,7 +354,7 @@ public class RunTests : ExampleTest, IDisposable
     [InlineData("closeZaixianjiangli", 0, 150, 0)]
     [InlineData("closeZaixianjiangli", 1, 300, 0)]
     [InlineData("closeZaixianjiangli", 2, 0, 0)]
-    [InlineData("closeShuangbeijiangli", 1, 120, 120)]
+    [InlineData("closeShuangbeijiangli", 1, 0, 120)]
     [InlineData("closeShuangbeijiangli", 0, 240, 120)]
     public void PanelRewards(string method, int arg, int gold, int coins)
     {

@@ -331,11 +331,12 @@ public class ScriptsTests : PlayerTest, IDisposable
     {
         Animator animator = make<Animator>("role");
         RoleAniCtro role = animator.gameObject.AddComponent<RoleAniCtro>();
-        animator.gameObject.AddComponent<ClickMe>().roleAniCtro = role;
+        ClickMe clickMe = make<ClickMe>("clickMe");
+        clickMe.roleAniCtro = role;
         UnityEngine.Random.InitState(2);   // the shop roles draw 0.77, then 0.40
         Animator[] shop = { make<Animator>("shop0", default, make<Transform>("stand0")), make<Animator>("shop1", default, make<Transform>("stand1")) };
         foreach (Animator a in shop) a.gameObject.AddComponent<ShopRoleAniCtro>();
-        role.gameObject.SendMessage("OnMouseUp");
+        clickMe.gameObject.SendMessage("OnMouseUp");   // ClickMe hands the click on to the role
         Assert.Equal("Fly", animator.state);
         animator.Play("FlyLoop");
         role.gameObject.SendMessage("OnMouseUp");
@@ -433,12 +434,10 @@ public class ScriptsTests : PlayerTest, IDisposable
 
     // ---------------- J30 helpers ----------------
     [Fact]
-    public void HelpersCarryVectorsGameInfoRolesSkinsAndRoomSizes()
+    public void HelpersCarryVectorsScenesRolesSkinsAndRoomSizes()
     {
         Assert.Equal("1.23>-4.57>0", UtilityManager.Vector3ToString(new Vector3(1.234f, -4.567f, 0.001f)));
         Assert.Equal(new Vector3(1.23f, -4.57f, 0), UtilityManager.StringToVector3("1.23>-4.57>0"));
-        DataStruct.GameInfo game = DataStruct.StringToGameInfo(DataStruct.GameInfoToString(new DataStruct.GameInfo { levelID = 2, heroID = 5, gold = 300, bestRecord = 1234 }));
-        Assert.Equal((2, 5, 300, 1234), (game.levelID, game.heroID, game.gold, game.bestRecord));
         DataStruct.SceneInfo scene = DataStruct.StringToSceneInfo(DataStruct.SceneInfoToString(new DataStruct.SceneInfo(40, 90)));
         Assert.Equal((40, 90), (scene.markPos, scene.fixedPos));
         RoleInfo role = new RoleInfo("3,花和尚,2,1.5,4,0.3".Split(','));

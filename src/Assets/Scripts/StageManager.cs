@@ -104,6 +104,7 @@ public class StageManager : MonoBehaviour {
     private void InitStage(int luCheng) {
         enterPos = luCheng;
         enterPos_copy = luCheng;
+        markPos = luCheng;
         addDiffPos = 0;
         staticMap.gameObject.transform.localPosition = new Vector3(luCheng- staticMap.GetLength(), mapPos.y, mapPos.z);
         if (luCheng == 0)

@@ -457,6 +457,7 @@ public class MyPlayer : MyRole {
 		Gold.Instance.setGold (GameData.Instance.heroObj.dataArray [GameData.heroID].Zengjiajinbi);
 		GameHUDControl.Instance.shoujijinbi += GameData.Instance.heroObj.dataArray [GameData.heroID].Zengjiajinbi;
 		Music.Instance().playSound("Audio_GetCoin");
+		other.gameObject.SetActive(false);
 	}
 	void CollideQiZi(Collider collider){
 		FlagMarkCtro fmc = collider.gameObject.GetComponent<FlagMarkCtro>();

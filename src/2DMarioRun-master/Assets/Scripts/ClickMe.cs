@@ -19,5 +19,6 @@ public class ClickMe : MonoBehaviour
 
     public void OnMouseUp()
     {
+        roleAniCtro.OnMouseUp();
     }
 }

@@ -25,9 +25,6 @@ public class MyTips : MonoBehaviour
     public Text tipsText;
     /// <summary> 显示时长（秒） </summary>
     public float showTime = 1.5f;
-    /// <summary> 提示框原来的父节点 </summary>
-    private Transform tipsParent;
-    private bool parentSaved;
     private bool showing;
 
     public void Awake()
@@ -37,7 +34,6 @@ public class MyTips : MonoBehaviour
 
     void Start()
     {
-        saveParent();
         if (tipsObj != null && !showing)
         {
             tipsObj.SetActive(false);
@@ -46,37 +42,6 @@ public class MyTips : MonoBehaviour
 
     /// <summary> 在默认位置显示提示 </summary>
     public void openTips(string str)
-    {
-        saveParent();
-        if (tipsObj != null && tipsObj.transform.parent != tipsParent)
-        {
-            tipsObj.transform.SetParent(tipsParent, false);
-        }
-        showTips(str);
-    }
-
-    /// <summary> 在指定界面上显示提示（如商店打开时显示在商店之上） </summary>
-    public void openTips(Transform parent, string str)
-    {
-        saveParent();
-        if (tipsObj != null && parent != null)
-        {
-            tipsObj.transform.SetParent(parent, false);
-        }
-        showTips(str);
-    }
-
-    /// <summary> 记住提示框原来的父节点 </summary>
-    private void saveParent()
-    {
-        if (!parentSaved && tipsObj != null)
-        {
-            tipsParent = tipsObj.transform.parent;
-            parentSaved = true;
-        }
-    }
-
-    private void showTips(string str)
     {
         Debug.Log("MyTips-->" + str);
         if (tipsObj == null || tipsText == null)
@@ -90,7 +55,13 @@ public class MyTips : MonoBehaviour
         Invoke("closeTips", showTime);
     }
 
-    /// <summary> 隐藏提示，回到原来的父节点 </summary>
+    /// <summary> 在指定界面上显示提示：提示框留在常驻的父节点下，换场景也不会被销毁 </summary>
+    public void openTips(Transform parent, string str)
+    {
+        openTips(str);
+    }
+
+    /// <summary> 隐藏提示 </summary>
     private void closeTips()
     {
         if (tipsObj == null)
@@ -99,9 +70,5 @@ public class MyTips : MonoBehaviour
         }
         showing = false;
         tipsObj.SetActive(false);
-        if (tipsObj.transform.parent != tipsParent)
-        {
-            tipsObj.transform.SetParent(tipsParent, false);
-        }
     }
 }

@@ -5,9 +5,5 @@ public partial class DataStruct {
     /// </summary>
     public class GameInfo
     {
-        public int levelID;     // 当前地图
-        public int heroID;      // 当前英雄
-        public int gold;        // 金币
-        public int bestRecord;  // 最好记录
     }
 }

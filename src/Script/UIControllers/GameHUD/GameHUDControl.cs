@@ -314,9 +314,9 @@ public class GameHUDControl : MonoBehaviour
 		if (type == 1)
 		{
 			Music.Instance().playSound("sd_zaixian");
+			shoujijinbi = 0;
             TalkingDataControl.OnEvent(10);
             Gold.Instance.setGold(shoujijinbi);
-			shoujijinbi = 0;
 			shuangbeijiangliPlane.SetActive (false);
 			shibaiPlane.SetActive(true);
 			zaixianjiangliTime.text = (GameData.Instance.zaixianjiangli[GameData.zaixianjiangliID]*60 - SaveData.miao).ToString ();

@@ -186,6 +186,7 @@ public class Libao : MonoBehaviour {
 	public void openGonggao() {
 		gonggaoNum--;
 		gonggaoPanel.SetActive (true);
+		gonggaoText.text = string.Join ("\n", GameData.noitce.ToArray ());
 		gonggaoObj.localScale = Vector3.zero;
 		gonggaoObj.DOScale (1, 0.3f).SetEase (Ease.OutBack);
 	}
