@@ -13,6 +13,8 @@ public static class Program
 
     public static void Main()
     {
+        // no run calls the addresses written in the code: unset, GAME_SERVER is the server stand-in on this machine
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER"))) Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:8088");
         Console.OutputEncoding = System.Text.Encoding.UTF8;
         Scenes.registerAll();
         UnityEngine.SceneManagement.SceneManager.LoadScene("Splash");
@@ -144,7 +146,8 @@ public static class Program
             else if (c is Toggle o) state += " toggle=" + (o.isOn ? "on" : "off");
             else if (c is MonoBehaviour && c.GetType().Assembly != typeof(Engine).Assembly) state += " [" + c.GetType().Name + "]";
         }
-        Console.WriteLine(new string(' ', depth * 2) + g.name + state);
+        bool game = g.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly != typeof(Engine).Assembly);
+        Console.WriteLine(new string(' ', depth * 2) + g.name + (game ? " at " + g.transform.position : "") + state);
         foreach (Transform child in g.transform) print(child.gameObject, depth + 1);
     }
 }

@@ -28,7 +28,9 @@ public static partial class Scenes
     static void gameStart()
     {
         var go = new GameObject("FrameworkInit");
-        go.AddComponent<FrameworkInit>().startScene = LoadLevel.SceneName.StartHUD;
+        var init = go.AddComponent<FrameworkInit>();
+        init.startScene = LoadLevel.SceneName.StartHUD;
+        init.isShowGuide = false;
         go.AddComponent<GameBean>();
         var data = go.AddComponent<GameData>();
         data.heroObj = Resources.Load<heroData>("Data/heroData");

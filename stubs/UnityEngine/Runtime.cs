@@ -96,6 +96,7 @@ namespace UnityEngine
         {
             Debug.Log("[application] Quit");
             foreach (var b in Object.FindObjectsOfType<MonoBehaviour>()) Engine.call(b, "OnApplicationQuit");
+            foreach (var t in Object.FindObjectsOfType<Transform>()) if (t.parent == null) Object.DestroyImmediate(t.gameObject);
             Engine.quit = true;
         }
     }

@@ -67,6 +67,9 @@ public class MenuTests : ExampleTest, IDisposable
         Assert.Contains("[android] currentActivity.moreGame()", log);
         type("click TuichuScript.ClickTuichuButton");
         Assert.True(Engine.quit);
+        Assert.Contains("TalkingDataGA.OnEnd", log);   // quitting destroys every object: SdkControl ends TalkingData
+        Engine.quit = false;
+        launch();
         type("click StartHUDControl.enter");
         Assert.Contains("LoadLevel-->loadLevel: Level_0_00", log);
     }
@@ -150,7 +153,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J6_StartingARunRefusesALockedSkinOrMapElseLoadsTheGuideAndSaves()
+    public void J6_StartingARunRefusesALockedSkinOrMapElseLoadsTheMapAndSaves()
     {
         LobbyHUDControl lobby = enterLobby();
         type("click LobbyHUDControl.openPifu");
@@ -169,7 +172,7 @@ public class MenuTests : ExampleTest, IDisposable
         type("click LobbyHUDControl.startGame");
         run(0.2f);
         Assert.Contains("TalkingDataGA.OnEvent 进入地图2 id=2", log);
-        Assert.Contains("LoadLevel-->loadLevel: Level_0_00", log);
+        Assert.Contains("LoadLevel-->loadNewLevel: Level0_1", log);
         Assert.Equal(1, PlayerPrefs.GetInt("levelID"));
     }
 
@@ -367,14 +370,14 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void MapStartGameLoadsTheGuideOnceAndRefusesToGoBack()
+    public void MapStartGameLoadsTheMapOnceAndRefusesToGoBack()
     {
         toMap();
         type("click MapHUDControl.startGame");
         type("key Escape");
         run(0.2f);
         Assert.DoesNotContain("LoadLevel-->loadNewLevel: LobbyHUD", log);
-        Assert.Single(log, "LoadLevel-->loadLevel: Level_0_00");
+        Assert.Single(log, "LoadLevel-->loadLevel: Level0_0");
         Assert.Equal(0, PlayerPrefs.GetInt("guideProgress", -1));
     }
 }

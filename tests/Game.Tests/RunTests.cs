@@ -15,11 +15,10 @@ public class RunTests : ExampleTest, IDisposable
     static GameHUDControl hud => GameHUDControl.Instance;
     static string scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
-    /// <summary>To the start screen, then the level as the lobby loads it (guide done, saved at that flag), 1.5 s on.</summary>
+    /// <summary>To the start screen, then the level as the lobby loads it (saved at that flag), 1.5 s on.</summary>
     static void play(int level = 0, int flag = 0, int nandu = 0, int firstPlay = 1)
     {
         launch();
-        GameData.guideProgress = 1;
         GameData.FirstPlay = firstPlay;
         GameData.siwangcishu = 0;
         GameData.kaiguan_qiangzhiguanggao = 1;
