@@ -139,7 +139,7 @@ public static partial class Scenes
         var s = box(new GameObject("ShopRole"), "ShopRole", false, new Vector3(0, 1, 0), new Vector3(1, 2, 1)).AddComponent<ShopRole>();
         s.roles = new Transform[9];
         for (int i = 0; i < 9; i++) s.roles[i] = child("role" + i, s.transform).transform;
-        s.tips = new[] { child("tips0", s.transform), child("tips1", s.transform) };
+        s.tips = new[] { child("tips0", s.transform, false), child("tips1", s.transform, false) };
         s.heroID1_tips = child("heroID1_tips", s.transform, false);
         Engine.prefab(s.gameObject);
         return s;

@@ -40,17 +40,29 @@ public static partial class Scenes
         lobby.mapNameSprite = Blank.many<Sprite>("mapName", 3, null);
         lobby.shoujiSprite = Blank.many<Sprite>("shouji", 3, null);
         lobby.jiesuoMapSprite = Blank.many<Sprite>("jiesuoMap", 2, null);
-        lobby.levelJiantou = Blank.many<GameObject>("levelJiantou", 2, hud.transform);
-        lobby.heroJiantou = Blank.many<GameObject>("heroJiantou", 2, hud.transform);
-        lobby.shezhiPanel = Blank.ui("shezhiPanel", hud.transform, false);
+        // the map view (level) and the skin view (pifuPanel) hold what each shows
+        lobby.level = Blank.ui("level", hud.transform);
         lobby.pifuPanel = Blank.ui("pifuPanel", hud.transform, false);
+        lobby.levelJiantou = Blank.many<GameObject>("levelJiantou", 2, lobby.level.transform);
+        lobby.heroJiantou = Blank.many<GameObject>("heroJiantou", 2, lobby.pifuPanel.transform);
+        lobby.mapName = Blank.ui("mapName", lobby.level.transform).AddComponent<Image>();
+        lobby.kaishi = Blank.ui("kaishi", lobby.level.transform);
+        lobby.jiesuo = Blank.ui("jiesuo", lobby.level.transform);
+        lobby.jiesuohaixu = Blank.ui("jiesuohaixu", lobby.level.transform);
+        lobby.mapJiesuoNum = Blank.ui("mapJiesuoNum", lobby.jiesuo.transform).AddComponent<Text>();
+        lobby.mapJiesuoImage = Blank.ui("mapJiesuoImage", lobby.jiesuo.transform).AddComponent<Image>();
+        lobby.shoujiImage = Blank.ui("shoujiImage", lobby.level.transform).AddComponent<Image>();
+        lobby.shoujiText = Blank.ui("shoujiText", lobby.level.transform).AddComponent<Text>();
+        lobby.shezhiPanel = Blank.ui("shezhiPanel", hud.transform, false);
         lobby.dianjipiaojinbi = Blank.ui("dianjipiaojinbi", hud.transform, false);
         Blank.fill(lobby);
         var hero = hud.AddComponent<HeroScript>();
         hero.heroTypeSprite = Blank.many<Sprite>("heroType", 3, null);
         hero.buyTypeSprite = Blank.many<Sprite>("buyType", 2, null);
         hero.heroNameSprite = Blank.many<Sprite>("heroName", 9, null);
-        Blank.fill(hero);
+        hero.buyType = Blank.ui("buyType", lobby.pifuPanel.transform).AddComponent<Image>();
+        hero.yuan = Blank.ui("yuan", hero.buyType.transform);   // shown with the money price's mark
+        Blank.fill(hero, lobby.pifuPanel.transform);
         counters(hud.transform);
     }
 
@@ -100,7 +112,7 @@ public static partial class Scenes
         var shop = Blank.ui("shop", hud).AddComponent<Shop>();
         shop.shopPlane = Blank.ui("shopPlane", shop.transform, false);
         shop.rexiao = Blank.many<GameObject>("rexiao", 4, shop.shopPlane.transform);
-        Blank.fill(shop);
+        Blank.fill(shop, shop.shopPlane.transform);
     }
 
     /// <summary>A hidden panel under parent holding the dialog object the script scales in and out.</summary>

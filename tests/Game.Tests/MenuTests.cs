@@ -120,6 +120,7 @@ public class MenuTests : ExampleTest, IDisposable
         type("click LobbyHUDControl.closePifu");
         run(1.1f);
         Assert.True(lobby.level.activeSelf && !lobby.pifuPanel.activeSelf);
+        Assert.False(hero.heroPrice.gameObject.activeInHierarchy);   // the skin price goes with its panel
         Assert.Equal(new Vector3(0, 6.8f, 2.5f), lobby.camera3d.transform.position);
     }
 
