@@ -139,14 +139,14 @@ public static class Program
     {
         if (!g.activeSelf) return;
         string state = "";
+        bool game = false;
         foreach (Component c in g.GetComponents<Component>())
         {
             if (c is Text t) state += " text=\"" + t.text.Replace("\n", "\\n") + "\"";
             else if (c is Image i) state += " image=" + (i.sprite != null ? i.sprite.name : "-") + (i.fillAmount < 1 ? " fill=" + i.fillAmount.ToString("F2") : "");
             else if (c is Toggle o) state += " toggle=" + (o.isOn ? "on" : "off");
-            else if (c is MonoBehaviour && c.GetType().Assembly != typeof(Engine).Assembly) state += " [" + c.GetType().Name + "]";
+            else if (c is MonoBehaviour && c.GetType().Assembly != typeof(Engine).Assembly) { state += " [" + c.GetType().Name + "]"; game = true; }
         }
-        bool game = g.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly != typeof(Engine).Assembly);
         Console.WriteLine(new string(' ', depth * 2) + g.name + (game ? " at " + g.transform.position : "") + state);
         foreach (Transform child in g.transform) print(child.gameObject, depth + 1);
     }
