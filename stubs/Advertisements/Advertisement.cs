@@ -14,11 +14,6 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static void Show(ShowOptions options = null)
-        {
-            Show(null, options);
-        }
-
         public static void Show(string placementId, ShowOptions options = null)
         {
             Debug.Log("Advertisement.Show " + (placementId ?? "(default placement)"));

@@ -2,13 +2,12 @@
 // runOnUiThread runs the runnable; getUID answers by SendMessage; billing answers unpaid (nothing comes back)
 // unless a test's own call set billingPays, then OnBillingPublic(index) goes to the object that asked for the uid;
 // exit quits; other calls are logged.
-using System;
 
 namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         /// <summary>Billing pays only when a test's own call sets this.</summary>
         public static bool billingPays;
@@ -41,15 +40,11 @@ namespace UnityEngine
             }
             Debug.Log("[android] " + className + "." + method + "(" + string.Join(", ", args) + ")");
         }
-        public T Call<T>(string method, params object[] args) { Call(method, args); return default; }
         public T GetStatic<T>(string field) => (T)(object)new AndroidJavaObject(field);
-        public T Get<T>(string field) => default;
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className) { }
-        public void CallStatic(string method, params object[] args) => Call(method, args);
     }
 }

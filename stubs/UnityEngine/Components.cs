@@ -101,7 +101,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
         public Vector3 normal { get; internal set; }
@@ -127,7 +126,7 @@ namespace UnityEngine
         public Collider collider;
         public GameObject gameObject => collider?.gameObject;
         public Transform transform => collider?.transform;
-        public Vector3 point, normal, moveDirection;
+        public Vector3 point, normal;
     }
 
     public static class Physics
@@ -142,15 +141,11 @@ namespace UnityEngine
         }
     }
 
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         public Color backgroundColor = new Color(0, 0, 0);
         public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
         public bool orthographic;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy && c.CompareTag("MainCamera"));
         float aspect => (float)Screen.width / Screen.height;
         public Ray ScreenPointToRay(Vector3 p)
         {
@@ -182,7 +177,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1, pitch = 1;
-        public bool loop, mute, playOnAwake = true;
+        public bool loop, mute;
         bool playing, paused;
         float startedAt, pausedAt;
         /// <summary>The clips played as one-shots, newest last.</summary>
@@ -200,15 +195,12 @@ namespace UnityEngine
         internal string state;
         public int fullPathHash => Animator.StringToHash("Base Layer." + state);
         public int nameHash => fullPathHash;
-        public int shortNameHash => Animator.StringToHash(state);
         public float normalizedTime { get; internal set; }
-        public bool IsName(string name) => name == state || name == "Base Layer." + state;
     }
 
     public struct AnimatorClipInfo
     {
         public AnimationClip clip { get; internal set; }
-        public float weight => 1;
     }
 
     public class AnimationClip : Object { public float length = 1; }
@@ -245,16 +237,14 @@ namespace UnityEngine
         public void Stop() { playing = null; }
     }
 
-    /// <summary>Records plays and emitted particles.</summary>
+    /// <summary>Records plays.</summary>
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public int particleCount { get; private set; }
         public int plays { get; private set; }
         public bool loop;
         public void Play() { isPlaying = true; plays++; }
         public void Stop() { isPlaying = false; }
-        public void Emit(int count) { particleCount += count; }
     }
 
 

@@ -21,8 +21,8 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly bool[] buttons = new bool[3], downs = new bool[3], ups = new bool[3];
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keyDowns = new HashSet<KeyCode>(), keyUps = new HashSet<KeyCode>();
+        static readonly bool[] buttons = new bool[3], downs = new bool[3];
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keyDowns = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; private set; }
 
         // host side: what the player does this frame
@@ -31,25 +31,22 @@ namespace UnityEngine
         {
             if (buttons[button] == down) return;
             buttons[button] = down;
-            if (down) downs[button] = true; else ups[button] = true;
+            if (down) downs[button] = true;
         }
         public static void setKey(KeyCode key, bool down)
         {
             if (down && keys.Add(key)) keyDowns.Add(key);
-            if (!down && keys.Remove(key)) keyUps.Add(key);
+            if (!down) keys.Remove(key);
         }
         internal static void endFrame()
         {
-            Array.Clear(downs, 0, 3); Array.Clear(ups, 0, 3);
-            keyDowns.Clear(); keyUps.Clear();
+            Array.Clear(downs, 0, 3);
+            keyDowns.Clear();
         }
 
-        public static bool GetMouseButton(int b) => buttons[b];
         public static bool GetMouseButtonDown(int b) => downs[b];
-        public static bool GetMouseButtonUp(int b) => ups[b];
         public static bool GetKey(KeyCode k) => keys.Contains(k);
         public static bool GetKeyDown(KeyCode k) => keyDowns.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => keyUps.Contains(k);
     }
 
     public interface ILogger { bool logEnabled { get; set; } }
@@ -121,15 +118,11 @@ namespace UnityEngine
         internal static void flush() { if (dirty) Save(); }
         /// <summary>Reads the file again (for a host or test that changed the folder).</summary>
         public static void reload() { values = null; dirty = false; }
-        public static bool HasKey(string key) => all.ContainsKey(key);
-        public static void DeleteKey(string key) { all.Remove(key); Save(); }
         public static void DeleteAll() { all.Clear(); Save(); }
         public static void SetString(string key, string v) => set(key, v);
         public static void SetInt(string key, int v) => set(key, v.ToString());
-        public static void SetFloat(string key, float v) => set(key, v.ToString(System.Globalization.CultureInfo.InvariantCulture));
         public static string GetString(string key, string def = "") => all.TryGetValue(key, out string v) ? v : def;
         public static int GetInt(string key, int def = 0) => all.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : def;
-        public static float GetFloat(string key, float def = 0) => all.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : def;
     }
 
     public class ScriptableObject : Object

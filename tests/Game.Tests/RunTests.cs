@@ -379,6 +379,7 @@ public class RunTests : ExampleTest, IDisposable
         dieIn("DianWang");
         Assert.True(hero.PlayerDeadCollider.activeSelf);
         GameObject net = GameObject.FindGameObjectsWithTag("DianWang").First(g => Math.Abs(g.transform.position.x - hero.transform.position.x) < 1);
+        Assert.Equal(2, log.Count(l => l == "被电死"));
         hero.setDeadForCollHitBox(0, net);
         run(0.5f);
         Assert.Equal(2, log.Count(l => l == "被电死"));

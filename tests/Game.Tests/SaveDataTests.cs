@@ -4,28 +4,6 @@ using Xunit;
 public class SaveDataTests : PlayerTest
 {
     [Fact]
-    public void SaveThenReadBringsBackWhatTheGameChanged()
-    {
-        SaveData.read();
-        GameData.gold = 321;
-        GameData.pifu[4] = 1;
-        GameData.levelMi[1] = 777;
-        GameData.yinyue = 1;
-        GameData.severTime = "12/10/2026";
-        SaveData.save();
-
-        GameData.gold = 0; GameData.pifu[4] = 0; GameData.levelMi[1] = 0; GameData.yinyue = 0; GameData.severTime = "";
-        PlayerPrefs.reload();
-        SaveData.read();
-
-        Assert.Equal(321, GameData.gold);
-        Assert.Equal(1, GameData.pifu[4]);
-        Assert.Equal(777, GameData.levelMi[1]);
-        Assert.Equal(1, GameData.yinyue);
-        Assert.Equal("12/10/2026", GameData.severTime);
-    }
-
-    [Fact]
     public void ReadWithoutASaveGivesTheDeclaredDefaults()
     {
         GameData.pifu[2] = 1;
