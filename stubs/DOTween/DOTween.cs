@@ -1,6 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): a small working replacement written for this project. Tweens run on the
 // engine clock (scaled time), apply their ease, loop (Yoyo/Restart) and end, calling OnStart/OnComplete;
-// a tween whose target is destroyed stops.
+// a tween whose target is destroyed stops; DOKill stops its target's tweens.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,6 +31,7 @@ namespace DG.Tweening
             running.Add(t);
             return t;
         }
+        internal static int kill(UnityEngine.Object target) => running.RemoveAll(t => ReferenceEquals(t.target, target));
         static void tick(float dt)
         {
             foreach (Tween t in running.ToArray()) if (!t.advance(dt)) running.Remove(t);
@@ -121,6 +122,7 @@ namespace DG.Tweening
                 t.localPosition = p >= 1 ? origin : origin + Vector3.Scale(strength, new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f))) * fade;
             }).SetEase(Ease.Linear);
         }
+        public static int DOKill(this Component t) => Tween.kill(t);
         public static Tweener DOAnchorPos(this RectTransform t, Vector2 to, float d, bool snapping = false)
         {
             Vector2 from = t.anchoredPosition;

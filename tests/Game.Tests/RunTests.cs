@@ -405,6 +405,11 @@ public class RunTests : ExampleTest, IDisposable
         type("click QiangjinbiScript.buyGold");
         run(1);
         Assert.Equal(50, GameData.gold);
+        // reopened before the ended round's five seconds are up: the new round runs its own five
+        type("click QiangjinbiScript.closeGold");
+        type("click QiangjinbiScript.openGold");
+        type("wait 3");
+        Assert.False(QiangjinbiScript.Instance.goldClose.activeSelf);
     }
 
     [Fact]

@@ -100,12 +100,12 @@ public class ScriptsTests : PlayerTest, IDisposable
         Assert.All(shipped, s => Assert.All(s.contentList, c => Assert.NotEmpty(c.contentTextList)));
 
         // a line with two fields starts a scene, three a speaker; other lines are that speaker's text, trimmed
-        Engine.registerResource("Scenario", new TextAsset("5\tintro\nlost\nA\ta_head\ta_clip\n  one \n\ntwo\n---\n6\tnext\nB\tb\tc\nthree"));
+        Engine.registerResource("Scenario", new TextAsset("5\tintro\nlost\nA\ta_head\ta_clip\n  one \n\ntwo - too\n" + new string('-', 46) + "\n6\tnext\nB\tb\tc\nthree"));
         List<ScenarioContentInfo> parsed = new LoadScenarioContent().SciList();
         Assert.Equal(new[] { 5, 6 }, parsed.Select(s => s.id));
         EveryContentInfo a = parsed[0].contentList.Single();
         Assert.Equal(new[] { "A", "a_head", "a_clip" }, new[] { a.name, a.headPortrait, a.audioClip });
-        Assert.Equal(new[] { "one", "two" }, a.contentTextList);
+        Assert.Equal(new[] { "one", "two - too" }, a.contentTextList);
         Assert.Equal(new[] { "three" }, parsed[1].contentList.Single().contentTextList);
     }
 
@@ -380,6 +380,9 @@ public class ScriptsTests : PlayerTest, IDisposable
         player.position = new Vector3(350, 0, 0);
         run(1);
         Assert.Equal(new[] { 100f, 200 }, manager.transform.Cast<Transform>().Select(t => t.position.x));
+        player.position = new Vector3(550, 0, 0);
+        run(1);
+        Assert.Equal(new[] { 300f }, manager.transform.Cast<Transform>().Select(t => t.position.x));   // none left: a new one follows the last
         Assert.Null(GameObject.Find("short-lived"));
     }
 
@@ -414,6 +417,10 @@ public class ScriptsTests : PlayerTest, IDisposable
         }
         Assert.Equal(new Vector3(10, 0, 0), body.velocity);
         Assert.Equal(new Vector3(-8, 0, 0), other.GetComponent<Rigidbody>().velocity);
+        // the ground has no Rigidbody: only the top is pushed
+        Engine.call(top, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { thisCollider = self, otherCollider = make<BoxCollider>("ground"), normal = Vector3.up } } });
+        Assert.Equal(new Vector3(10, 10, 0), body.velocity);
+        Assert.Contains("对方碰撞器ground", log);
     }
 
     [Fact]
@@ -447,7 +454,7 @@ public class ScriptsTests : PlayerTest, IDisposable
         Assert.All(GameRunSetting.getSkinData(), p => Assert.Equal(4, p.skin.Length));
         Assert.Equal(new[] { 2, 4, 4, 0 }, new[] { 0, 1, 2, 3 }.Select(t => { HttpData.RoomType = t; return HttpData.PlayerNum; }));
         HttpData.RoomType = 0;
-        Assert.Equal(new[] { true, false, true, false, true }, new[] { 0, 25, 310, 340, 1510 }.Select(BBJShuJu.IsFlag));
+        Assert.Equal(new[] { true, false, true, false, true, true }, new[] { 0, 25, 40, 310, 330, 1560 }.Select(BBJShuJu.IsFlag));
     }
 
     [Fact]

@@ -98,12 +98,17 @@ public class ServerTests : ExampleTest, IDisposable
         Assert.Equal(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "answers/files/tips.txt")), File.ReadAllText(FrameworkInit.downPath + "tips.txt"));
         Assert.Equal("0.00.002", GameData.oldVer);
         Assert.Equal("0.00.002", PlayerPrefs.GetString(MyHttp.GAME_FILEOLDVER));
+        // a file that fails to download keeps the old version, so the next check downloads it again
+        http.getVerCallBack(0, "{\"code\":0,\"object\":{\"newVer\":\"0.00.003\",\"fileVOs\":[{\"id\":9,\"name\":\"gone.txt\"}]}}");
+        run(1);
+        Assert.Equal("0.00.002", PlayerPrefs.GetString(MyHttp.GAME_FILEOLDVER));
         Assert.Contains("1_100", printed);
         Assert.Contains("index ==3", printed);
         Assert.Contains("信息上传成功", printed);
         Assert.Equal("10001", HttpData.loginData.uid);
         Assert.Equal("127.0.0.1", HttpData.InstructionIP);
         Assert.Equal("9300", HttpData.InstructionPORT);
+        Assert.Contains(printed, l => l.Contains("invitationReply") && l.Contains("{\"uid\":\"friend\",\"uudid\":\"" + MyData.myUid + "\""));
         foreach (string name in new[] { "FriendAgainst", "InvitationReply", "NginxConnect", "Register", "RawData" })
             Assert.Contains(printed, l => l.StartsWith("[error] MyHttp: Get" + name + "CallBack code = 0 result = {\"code\":0"));
         Assert.Contains("user没有则本地存档为最新", printed);

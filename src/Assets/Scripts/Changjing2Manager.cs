@@ -28,12 +28,12 @@ public class Changjing2Manager : MonoBehaviour
 
     void Update()
     {
-		//children数组中最后一个元素的孩子的数组中索引为3的child的position.
-		position = gameObject.transform.GetChild(gameObject.transform.childCount - 1).transform.GetChild(3).transform.position;
         if (transform.childCount < 1)
         {
             GenerateNew();
         }
+		//children数组中最后一个元素的孩子的数组中索引为3的child的position.
+		position = gameObject.transform.GetChild(gameObject.transform.childCount - 1).transform.GetChild(3).transform.position;
     }
 
 
@@ -43,13 +43,13 @@ public class Changjing2Manager : MonoBehaviour
 
         int index = Random.Range(0, changjing.Length);
 		Debug.Log(index);
-		//每一个棋盘生成的位置都是上一个的位置+pivot_juli。
+		//每一个棋盘生成的位置都是上一个的位置+pivot_juli（没有棋盘时，上一个是最后记下的position）。
+		Vector3 last = transform.childCount > 0 ? transform.GetChild(transform.childCount-1).position : position;
 		gameChild = Instantiate(changjing[index],
-           new Vector3(position.x+pivot_juli[index], transform.GetChild(transform.childCount-1).position.y,
-		   gameObject.transform.GetChild(gameObject.transform.childCount - 1).transform.position.z),
+           new Vector3(position.x+pivot_juli[index], last.y, last.z),
            Quaternion.identity);
 		Debug.Log("生成的位置是"+position.x+"+"+pivot_juli[index]);
-		Debug.Log("生成块儿的位置是" + gameObject.transform.GetChild(gameObject.transform.childCount - 1).transform.position);
+		Debug.Log("生成块儿的位置是" + gameChild.transform.position);
 		gameChild.transform.SetParent(gameObject.transform);
 
     }

@@ -420,8 +420,9 @@ public class MyHttpCallback : MonoBehaviour {
 			else
 			{
 			}
-		}catch (System.Exception)
+		}catch (System.Exception ex)
 		{
+            Debug.LogError("MyHttp:GetCDKeyCallBack Err = " + ex.Message);
 		}
 	}
 	/// <summary>

@@ -26,7 +26,11 @@ public class tuoluoTest : MonoBehaviour
 		{
 			this.velocity.Set(this.velocity.x, this.velocity.y, -10f);
 			contactPoint.thisCollider.gameObject.GetComponent<Rigidbody>().AddForce(contactPoint.normal * 500f);
-			contactPoint.otherCollider.gameObject.GetComponent<Rigidbody>().AddForce(-contactPoint.normal * 400f);
+			Rigidbody otherBody = contactPoint.otherCollider.gameObject.GetComponent<Rigidbody>();
+			if (otherBody != null)
+			{
+				otherBody.AddForce(-contactPoint.normal * 400f);
+			}
 			Debug.Log("自身碰撞器" + contactPoint.thisCollider.name);
 			Debug.Log("对方碰撞器" + contactPoint.otherCollider.name);
 		}

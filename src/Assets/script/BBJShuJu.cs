@@ -53,7 +53,7 @@ public class BBJShuJu {
 
 	//减少难度值
 	public static	void DecreaseDifficultyIndex(){
-		if(GameData.nandu[GameData.levelID]<0)
+		if(GameData.nandu[GameData.levelID]<=0)
 		{
 			GameData.nandu[GameData.levelID] = 0;
 		}else {
@@ -83,15 +83,15 @@ public class BBJShuJu {
 	// 返回是否需要生成gas： true: 需要生成
 	public static bool IsFlag(int length){
 		if (length >= DifficultyDistrict [0] && length <= DifficultyDistrict [1]) {
-			return length / GetFlagRate (length) ==  0 ? true : false;
+			return length % GetFlagRate (length) ==  0 ? true : false;
 		} else if(length > DifficultyDistrict [1] && length <= DifficultyDistrict [2]){
-			return (length - DifficultyDistrict [1]) / GetFlagRate (length) ==  0 ? true : false;
+			return (length - DifficultyDistrict [1]) % GetFlagRate (length) ==  0 ? true : false;
 		} else if (length > DifficultyDistrict [2] && length <= DifficultyDistrict [3]) {
-			return (length - DifficultyDistrict [2]) / GetFlagRate (length) ==  0 ? true : false;
+			return (length - DifficultyDistrict [2]) % GetFlagRate (length) ==  0 ? true : false;
 		} else if (length > DifficultyDistrict [3] && length <= DifficultyDistrict [4]) {
-			return (length - DifficultyDistrict [3]) / GetFlagRate (length) ==  0 ? true : false;
+			return (length - DifficultyDistrict [3]) % GetFlagRate (length) ==  0 ? true : false;
 		} else if (length > DifficultyDistrict [4]) {
-			return (length - DifficultyDistrict [4]) / GetFlagRate (length) ==  0 ? true : false;
+			return (length - DifficultyDistrict [4]) % GetFlagRate (length) ==  0 ? true : false;
 		} else{
 			return false;
 		}

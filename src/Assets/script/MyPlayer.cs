@@ -312,6 +312,7 @@ public class MyPlayer : MyRole {
 	}
 
 	private void PlayerDeath(){
+		if (is_death) return;
 		setDead ();
 		StartCoroutine (CallGameOver (1.5f));
 	}
@@ -433,6 +434,7 @@ public class MyPlayer : MyRole {
 	}
 	void ColliderSpring(Collider other)
 	{
+		if (is_death) return;
 		setDead();
 		Music.Instance().playSound("Audio_Spring");
 		transform.DOMove (new Vector3 (transform.position.x, 20, transform.position.z), 1.5f);

@@ -62,7 +62,7 @@ public class RoleSkinCtro : MonoBehaviour {
                 roles[i].position = new Vector3(roles[i].position.x,3,roles[i].position.z);  //防止触发变小
                 roles[i].gameObject.SetActive(true);
                 EveryRoleSound = (RoleSound)i;
-                StartCoroutine(PlayEveryRoleSound(0.25f));
+                StartCoroutine(PlayEveryRoleSound(0.25f, EveryRoleSound));
             }
             else
             {
@@ -71,9 +71,9 @@ public class RoleSkinCtro : MonoBehaviour {
         }
     }
 
-    IEnumerator PlayEveryRoleSound(float delay)
+    IEnumerator PlayEveryRoleSound(float delay, RoleSound sound)
     {
         yield return new WaitForSeconds(delay);
-        Music.Instance().playSound(EveryRoleSound.ToString());
+        Music.Instance().playSound(sound.ToString());
     }
 }

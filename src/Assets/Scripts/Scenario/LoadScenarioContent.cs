@@ -26,7 +26,7 @@ public class LoadScenarioContent{
         List<ScenarioContentInfo> sciTempList = new List<ScenarioContentInfo>();
         string txt = (Resources.Load("Scenario", typeof(TextAsset)) as TextAsset).text.Trim();
         string gap = "----------------------------------------------";//分割剧情
-        string[] txtGape = txt.Split(gap.ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
+        string[] txtGape = txt.Split(new string[] { gap }, System.StringSplitOptions.RemoveEmptyEntries);
         for (int u = 0; u < txtGape.Length; u++)
         {
             ScenarioContentInfo plotDialog = new ScenarioContentInfo();

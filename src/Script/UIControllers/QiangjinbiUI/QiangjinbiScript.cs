@@ -53,6 +53,7 @@ public class QiangjinbiScript : MonoBehaviour {
 
 		goldNum = 0;
 		goldNumText.text = "x" + 0;
+		zhizhen.transform.DOKill();
 		if (!goldClose.activeSelf) {
 			zhizhen.transform.DOLocalRotate (new Vector3 (0, 0, -360), 5, RotateMode.FastBeyond360).OnComplete (goldTimeEnd);
 		}

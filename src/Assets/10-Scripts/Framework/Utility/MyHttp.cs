@@ -82,7 +82,11 @@ public class MyHttp : MonoBehaviour
             Debug.Log("下载文件------------->" + url);
             WWW w = new WWW(url);
             yield return w;
-            downLoad(downFile[0].name, w);
+            if (!downLoad(downFile[0].name, w))
+            {
+                downFile.Clear();
+                yield break;
+            }
             downFile.RemoveAt(0);
             if(downFile.Count==0)
             {
@@ -98,12 +102,12 @@ public class MyHttp : MonoBehaviour
 
 
 
-    public static void downLoad(string fileName, WWW w)
+    public static bool downLoad(string fileName, WWW w)
     {
         if (w.error != null)
         {
             Debug.LogError("downLoad==================WWW.error>" + w.error);
-            return;
+            return false;
         }
         System.IO.Stream stream = null;
         try
@@ -113,7 +117,7 @@ public class MyHttp : MonoBehaviour
             if (!System.IO.Path.GetFullPath(fullName).StartsWith(basePath, System.StringComparison.Ordinal))
             {
                 Debug.LogError("MyHttp:downLoad=> invalid fileName===" + fileName);
-                return;
+                return false;
             }
             stream = new System.IO.FileStream(fullName, System.IO.FileMode.Create);
             byte[] bs = w.bytes;
@@ -127,7 +131,7 @@ public class MyHttp : MonoBehaviour
         catch (System.Exception e)
         {
             Debug.LogError("MyHttp:downLoad=> Err ====================================fileName==="+ fileName +"====Exception===" + e.Message);
-            
+            return false;
         }finally
         {
             if (stream != null)
@@ -135,6 +139,7 @@ public class MyHttp : MonoBehaviour
 
             
         }
+        return true;
     }
 
     /// <summary>
@@ -156,7 +161,7 @@ public class MyHttp : MonoBehaviour
         for (int i = 0; i < m_pVers.Length; i++)
         {
             m_pVers[i] = int.Parse(pv[i]);
-            m_gVers[i] = int.Parse(gv[i]);
+            m_gVers[i] = i < gv.Length ? int.Parse(gv[i]) : 0;
             Debug.Log("m_pVers[i]="+ m_pVers[i]+ "  m_gVers[i]="+ m_gVers[i]);
 
             if (m_pVers[i] > m_gVers[i])
@@ -182,7 +187,7 @@ public class MyHttp : MonoBehaviour
         for (int i = 0; i < m_pVers.Length; i++)
         {
             m_pVers[i] = int.Parse(pv[i]);
-            m_gVers[i] = int.Parse(gv[i]);
+            m_gVers[i] = i < gv.Length ? int.Parse(gv[i]) : 0;
             if (m_pVers[i] > m_gVers[i])
             {
                 isHave = true;
@@ -311,7 +316,7 @@ public class MyHttp : MonoBehaviour
     {
         JsonData json = new JsonData();
         json["uid"] = uudid;
-        json["uudid"] = MyData.gameUid;
+        json["uudid"] = MyData.myUid;
         json["type"] = type;
         string url = HttpDelegate.MySrvicesUrl.mInvitationReplyUrl + json.ToJson();
         yield return StartCoroutine(HttpUtility.OnGetData(url, MyHttpCallback.GetInvitationReplyCallBack));

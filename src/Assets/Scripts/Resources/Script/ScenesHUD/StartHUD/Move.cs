@@ -25,7 +25,7 @@ public class Move : MonoBehaviour {
 			} else if (moveID == 1) {
 				if (LobbyHUDControl.Instance.level.activeSelf) {
 					if (LobbyHUDControl.Instance.levelID > 0) {
-						if (spd < 5) {
+						if (spd < -5) {
 							LobbyHUDControl.Instance.moveLeftUp ();
 						} else {
 							LobbyHUDControl.Instance.moveStop ();
