@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The menus through the example's scenes: start screen, lobby, map screen, shop, sound, save, ads (J1-J10, J21, J24).</summary>
+/// <summary>The menus through the example's scenes: start screen, lobby, map screen, shop, sound, save, ads.</summary>
 public class MenuTests : ExampleTest, IDisposable
 {
     readonly List<string> log = new List<string>();
@@ -40,7 +40,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J1_LaunchGoesFromTheSplashThroughLoadingToTheStartScreen()
+    public void LaunchGoesFromTheSplashThroughLoadingToTheStartScreen()
     {
         SceneManager.LoadScene("Splash");
         run(1);
@@ -54,7 +54,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J2_StartScreenQuitDialogMoreGamesAndEnterToTheGuide()
+    public void StartScreenQuitDialogMoreGamesAndEnterToTheGuide()
     {
         launch();
         TuichuScript tuichu = TuichuScript.Instance;
@@ -75,7 +75,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J3_LobbyMapsTurnByButtonAndByDrag()
+    public void LobbyMapsTurnByButtonAndByDrag()
     {
         LobbyHUDControl lobby = enterLobby();
         Assert.Equal("0/10", lobby.shoujiText.text);
@@ -96,7 +96,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J4_LobbySkinsShowEachHerosPriceLockAndSound()
+    public void LobbySkinsShowEachHerosPriceLockAndSound()
     {
         LobbyHUDControl lobby = enterLobby();
         HeroScript hero = HeroScript.Instance;
@@ -125,7 +125,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J5_BuyingASkinPaysGoldOrOpensTheShopOrGoesToBillingUnpaid()
+    public void BuyingASkinPaysGoldOrOpensTheShopOrGoesToBillingUnpaid()
     {
         LobbyHUDControl lobby = enterLobby();
         GameData.gold = 2500;
@@ -154,7 +154,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J6_StartingARunRefusesALockedSkinOrMapElseLoadsTheMapAndSaves()
+    public void StartingARunRefusesALockedSkinOrMapElseLoadsTheMapAndSaves()
     {
         LobbyHUDControl lobby = enterLobby();
         type("click LobbyHUDControl.openPifu");
@@ -178,7 +178,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J7_CollectionRewardNeedsAFullSet()
+    public void CollectionRewardNeedsAFullSet()
     {
         LobbyHUDControl lobby = enterLobby();
         type("click LobbyHUDControl.shoujiJiangli");
@@ -197,7 +197,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J8_SoundSettingsFlipTheMarksPauseTheMusicAndSave()
+    public void SoundSettingsFlipTheMarksPauseTheMusicAndSave()
     {
         LobbyHUDControl lobby = enterLobby();
         AudioSource music = Music.Instance().MusicSource;
@@ -221,7 +221,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J9_MapScreenPanelsGiftPacksCountersAndBack()
+    public void MapScreenPanelsGiftPacksCountersAndBack()
     {
         toMap();
         Assert.Equal(new[] { "MapHUD", "Map3d" }, scenes());
@@ -263,7 +263,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J10_ShopShowsHotSalesAndSendsPurchasesAndRestoreToBilling()
+    public void ShopShowsHotSalesAndSendsPurchasesAndRestoreToBilling()
     {
         enterLobby();
         Shop shop = Shop.Instance;
@@ -281,7 +281,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J21_WhatTheLobbyChangedIsThereAfterARelaunch()
+    public void WhatTheLobbyChangedIsThereAfterARelaunch()
     {
         enterLobby();
         GameData.gold = 2500;
@@ -298,7 +298,7 @@ public class MenuTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J24_TheShopAdGivesHundredGoldWhenItEnds()
+    public void TheShopAdGivesHundredGoldWhenItEnds()
     {
         enterLobby();
         type("click LobbyHUDControl.openShop 0");

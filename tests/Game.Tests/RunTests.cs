@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The run (J12-J20) through the example's level and GameHUD scenes, then the rules they rest on.</summary>
+/// <summary>The run through the example's level and GameHUD scenes, then the rules they rest on.</summary>
 public class RunTests : ExampleTest, IDisposable
 {
     readonly List<string> log = new List<string>();
@@ -60,7 +60,7 @@ public class RunTests : ExampleTest, IDisposable
     // ---------------- the jobs ----------------
 
     [Fact]
-    public void J12_StageIsBuiltFromTheSavedFlagAndKeptAheadOfTheHero()
+    public void StageIsBuiltFromTheSavedFlagAndKeptAheadOfTheHero()
     {
         play(flag: 40);
         Assert.Equal(new[] { "Level0_0", "GameHUD" }, Enumerable.Range(0, UnityEngine.SceneManagement.SceneManager.sceneCount).Select(i => UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).name));
@@ -77,7 +77,7 @@ public class RunTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J13_FirstPlayPressAndReleaseFliesTheHeroForwardAndLands()
+    public void FirstPlayPressAndReleaseFliesTheHeroForwardAndLands()
     {
         play(firstPlay: 0);
         GameData.yinxiao = 1;
@@ -102,7 +102,7 @@ public class RunTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J14_PastTheUnlockDistanceTheTipShowsAndAGameOverOpensTheNextMap()
+    public void PastTheUnlockDistanceTheTipShowsAndAGameOverOpensTheNextMap()
     {
         play(flag: 1500);
         GameData.step400DeadShowShopRoleMenu = 1;
@@ -119,7 +119,7 @@ public class RunTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J15_FlagCoinGemAndPropArePickedUp()
+    public void FlagCoinGemAndPropArePickedUp()
     {
         play();
         GameData.yinxiao = 1;
@@ -151,7 +151,7 @@ public class RunTests : ExampleTest, IDisposable
     [InlineData(2, "TanHuang", "碰到弹簧")]
     [InlineData(2, "TNT", "撞到了TNT!")]
     [InlineData(2, "Car", "被车撞了")]
-    public void J16_EachHazardKillsTheHeroAndTheGameIsOver(int level, string tag, string message)
+    public void EachHazardKillsTheHeroAndTheGameIsOver(int level, string tag, string message)
     {
         play(level, nandu: tag == "Car" ? 0 : 4);
         if (tag == "Car") at(10, 0, 6); else dieIn(tag);
@@ -162,7 +162,7 @@ public class RunTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J17_ADeathOpensTheFailPanelWithTheTimeLeft()
+    public void ADeathOpensTheFailPanelWithTheTimeLeft()
     {
         play(nandu: 4);
         SaveData.miao = 30;
@@ -172,7 +172,7 @@ public class RunTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J18_RevivePaysGoldOrOpensTheShopAndRestartGoesBackToTheFlag()
+    public void RevivePaysGoldOrOpensTheShopAndRestartGoesBackToTheFlag()
     {
         play(flag: 40, nandu: 4);
         hero.GapDeath();
@@ -202,7 +202,7 @@ public class RunTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J19_PressingAShopRoleOpensItsUnlockPanelAndBuysTheHero()
+    public void PressingAShopRoleOpensItsUnlockPanelAndBuysTheHero()
     {
         play(1);
         ShopRole role = ahead("ShopRole").GetComponent<ShopRole>();
@@ -223,7 +223,7 @@ public class RunTests : ExampleTest, IDisposable
     }
 
     [Fact]
-    public void J20_PauseDrawReviveFailAndWinPanelsOpenAndClose()
+    public void PauseDrawReviveFailAndWinPanelsOpenAndClose()
     {
         GameData.guanggao = 1;
         play();

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The scripts no scene of the runner holds (J25-J30): each put on objects and run for frames, as Unity would.</summary>
+/// <summary>The scripts no scene of the runner holds: each put on objects and run for frames, as Unity would.</summary>
 public class ScriptsTests : PlayerTest, IDisposable
 {
     readonly List<string> log = new List<string>();
@@ -24,7 +24,7 @@ public class ScriptsTests : PlayerTest, IDisposable
         return g.GetComponent<T>() ?? g.AddComponent<T>();
     }
 
-    // ---------------- J25 scenario dialogs ----------------
+    // ---------------- scenario dialogs ----------------
     static ScenarioManager scenario()
     {
         ScenarioManager m = null;
@@ -109,7 +109,7 @@ public class ScriptsTests : PlayerTest, IDisposable
         Assert.Equal(new[] { "three" }, parsed[1].contentList.Single().contentTextList);
     }
 
-    // ---------------- J26 buffs ----------------
+    // ---------------- buffs ----------------
     [Fact]
     public void BuffManagerPoisonsItsTargetFiveTimesKeepingThreeThatTickThenEnd()
     {
@@ -151,7 +151,7 @@ public class ScriptsTests : PlayerTest, IDisposable
         Assert.Equal(new[] { "frost", "frost" }, buff.buffList.Select(b => b.buffName));
     }
 
-    // ---------------- J27 pooled effects ----------------
+    // ---------------- pooled effects ----------------
     static SpawnPool effects()
     {
         SpawnPool pool = null;
@@ -217,7 +217,7 @@ public class ScriptsTests : PlayerTest, IDisposable
         Assert.False(f.gameObject.activeSelf);
     }
 
-    // ---------------- J28 camera ----------------
+    // ---------------- camera ----------------
     class Door : OrganBase
     {
         public int opened;
@@ -302,7 +302,7 @@ public class ScriptsTests : PlayerTest, IDisposable
         Assert.InRange(cam.transform.position.x, 8.5f, 9.1f);
     }
 
-    // ---------------- J29 world behaviours ----------------
+    // ---------------- world behaviours ----------------
     [Fact]
     public void OrganDropsOnceAndLiftsTurnWhileTheirSeatsStayLevel()
     {
@@ -439,7 +439,7 @@ public class ScriptsTests : PlayerTest, IDisposable
         Assert.Contains("有未赋值的变量！", log);
     }
 
-    // ---------------- J30 helpers ----------------
+    // ---------------- helpers ----------------
     [Fact]
     public void HelpersCarryVectorsScenesRolesSkinsAndRoomSizes()
     {

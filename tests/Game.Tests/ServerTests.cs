@@ -7,7 +7,7 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game's server calls answered by the server stand-in (started for the tests in Player.cs): J11, J22, J23 and their rules.</summary>
+/// <summary>The game's server calls answered by the server stand-in (started for the tests in Player.cs) and their rules.</summary>
 public class ServerTests : ExampleTest, IDisposable
 {
     readonly List<string> printed = new List<string>();
