@@ -94,7 +94,7 @@ public class MyHttpCallback : MonoBehaviour {
 				if (((System.Collections.IDictionary)jsonData).Contains("object"))
 				{
                     
-                    string st_Cs = ((object)jsonData["object"]).ToString();
+                    string st_Cs = jsonData["object"].ToString();
 					if (FrameworkInit.Instance.isNetLog)
 					{
 						Debug.Log("st_Cs==================>" + st_Cs);
@@ -133,7 +133,7 @@ public class MyHttpCallback : MonoBehaviour {
 				LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(result);
 				if (((System.Collections.IDictionary)jsonData).Contains("data"))
 				{
-					string jsonString = ((object)jsonData["data"]).ToString();
+					string jsonString = jsonData["data"].ToString();
 					if (FrameworkInit.Instance.isNetLog)
 					{
 					}
@@ -180,7 +180,7 @@ public class MyHttpCallback : MonoBehaviour {
 				LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(result);
 				if (((System.Collections.IDictionary)jsonData).Contains("data"))
 				{
-                    HttpData.InstructionIP = ((object)jsonData["data"]).ToString();
+                    HttpData.InstructionIP = jsonData["data"].ToString();
 			
 				}
 				else
@@ -190,7 +190,7 @@ public class MyHttpCallback : MonoBehaviour {
 				}
 				if (((System.Collections.IDictionary)jsonData).Contains("context"))
 				{
-                    HttpData.InstructionPORT = ((object)jsonData["context"]).ToString();
+                    HttpData.InstructionPORT = jsonData["context"].ToString();
 				}
 				else
 				{
@@ -408,7 +408,7 @@ public class MyHttpCallback : MonoBehaviour {
 				LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(result);
 				if (((System.Collections.IDictionary)jsonData).Contains("object"))
 				{
-					string rewardString = ((object)jsonData["object"]).ToString();
+					string rewardString = jsonData["object"].ToString();
 
 					string rewardText = setCdkData(rewardString);
 
@@ -450,13 +450,13 @@ public class MyHttpCallback : MonoBehaviour {
 						
 						MailData data = new MailData();
 
-						data.accessory = ((object)jsonData["object"][i]["accessory"]).ToString();
-						data.context = ((object)jsonData["object"][i]["context"]).ToString();
-						data.id = int.Parse(((object)jsonData["object"][i]["id"]).ToString());
-						data.fromName = ((object)jsonData["object"][i]["fromName"]).ToString();
-						data.title = ((object)jsonData["object"][i]["title"]).ToString();
-						data.type = int.Parse(((object)jsonData["object"][i]["type"]).ToString());
-						data.createDate = long.Parse(((object)jsonData["object"][i]["createDate"]).ToString());
+						data.accessory = jsonData["object"][i]["accessory"].ToString();
+						data.context = jsonData["object"][i]["context"].ToString();
+						data.id = int.Parse(jsonData["object"][i]["id"].ToString());
+						data.fromName = jsonData["object"][i]["fromName"].ToString();
+						data.title = jsonData["object"][i]["title"].ToString();
+						data.type = int.Parse(jsonData["object"][i]["type"].ToString());
+						data.createDate = long.Parse(jsonData["object"][i]["createDate"].ToString());
 						Debug.Log("FH mail=md.accessory=" + data.accessory + " md.context=" + data.context + " md.id=" + data.id +
 							" md.fromName=" + data.fromName + " md.title=" + data.title + "  md.type=" + data.type + " md.createDate=" + data.createDate);
 						GameData.mails.Add(data);
@@ -511,9 +511,9 @@ public class MyHttpCallback : MonoBehaviour {
 					GameData.noitce.Clear();
 					for (int i = 0; i < jsonData["object"].Count; i++)
 					{
-						string human = ((object)jsonData["object"][i]).ToString();
-						human = human.Replace('~', '\n');
-						GameData.noitce.Add(human);
+						string noticeText = jsonData["object"][i].ToString();
+						noticeText = noticeText.Replace('~', '\n');
+						GameData.noitce.Add(noticeText);
 					}
 					Debug.Log("GameData.noitce.Count========================" + GameData.noitce.Count);
 				}
@@ -554,14 +554,13 @@ public class MyHttpCallback : MonoBehaviour {
 		try
 		{
 			LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(result);
-			int _code = (int.Parse(((object)jsonData["code"]).ToString()));
-			code = _code;
+			code = int.Parse(jsonData["code"].ToString());
 			if (code == 0)
 			{
 
 				int[][] info = null;
 				string imageUrl = null;
-				imageUrl = ((object)jsonData["text"]).ToString();
+				imageUrl = jsonData["text"].ToString();
 				
 				if (((System.Collections.IDictionary)jsonData).Contains("info"))
 				{
@@ -569,12 +568,12 @@ public class MyHttpCallback : MonoBehaviour {
 
 					for (int i = 0; i < jsonData["info"].Count; i++)
 					{
-						string human = ((object)jsonData["info"][i]).ToString();
+						string entry = jsonData["info"][i].ToString();
 						info[i] = new int[2];
-						string[] s = human.Split(',');
+						string[] parts = entry.Split(',');
 						for (int j = 0; j < 2; j++)
 						{
-							info[i][j] = int.Parse(s[j].Trim());
+							info[i][j] = int.Parse(parts[j].Trim());
 						}
 					}
 
@@ -609,7 +608,7 @@ public class MyHttpCallback : MonoBehaviour {
 				LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(result);
 				if (((System.Collections.IDictionary)jsonData).Contains("index"))
 				{
-					int index = int.Parse(((object)jsonData["index"]).ToString());
+					int index = int.Parse(jsonData["index"].ToString());
 
 					Debug.Log("index ==" + index);
 				}
@@ -648,8 +647,8 @@ public class MyHttpCallback : MonoBehaviour {
 	}
     public static void setOffOn(string offons)
 	{
-		char[] charArray = {','};
-		string[] words = offons.Split(charArray);
+		char[] separator = {','};
+		string[] words = offons.Split(separator);
 		if(words == null)
 		{
 			Debug.LogError("MyData==>setOffOn: offon==null");
@@ -669,33 +668,33 @@ public class MyHttpCallback : MonoBehaviour {
 	public static string setCdkData(string st)
 	{
 		string reward = string.Empty;
-		char[] charArray = { ';' };
-		string[] rewardStrings = st.Split(charArray);
+		char[] rewardSeparator = { ';' };
+		string[] rewardStrings = st.Split(rewardSeparator);
 		for (int i=0;i< rewardStrings.Length;i++)
 		{
 			//0_100;1_51
-			char[] charArray2 = { ',' };
-			string[] roward = rewardStrings[i].Split(charArray2);
+			char[] partSeparator = { ',' };
+			string[] roward = rewardStrings[i].Split(partSeparator);
 			int type = int.Parse(roward[0]);
-			int num = int.Parse(roward[1]);
+			int amount = int.Parse(roward[1]);
 			switch (type)
 			{
 				case 0:
-					Gold.Instance.setGold(num);
-					reward += "金币+"+num+",";
+					Gold.Instance.setGold(amount);
+					reward += "金币+"+amount+",";
 					break;
 				case 1:
 					
-					Diamond.Instance.setDiamond(num);
-					reward += "钻石+" + num + ",";
+					Diamond.Instance.setDiamond(amount);
+					reward += "钻石+" + amount + ",";
 					break;
                 case 2:
-                    GameData.itemNum[0] += num;
-                    reward += "生命守护+" + num + ",";
+                    GameData.itemNum[0] += amount;
+                    reward += "生命守护+" + amount + ",";
                     break;
                 case 3:
-                    GameData.itemNum[1] += num;
-                    reward += "超级护盾+" + num + ",";
+                    GameData.itemNum[1] += amount;
+                    reward += "超级护盾+" + amount + ",";
                     break;
 
             }
@@ -764,25 +763,25 @@ public class PhoneData
 		try
 		{
 			LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(jsonString);
-			sdkid = ((object)jsonData["sdkid"]).ToString();//渠道号
-			cpid = ((object)jsonData["cpid"]).ToString(); ;//游戏编码
-			appid = ((object)jsonData["appid"]).ToString(); ;//游戏ID
-			sdktype = ((object)jsonData["sdktype"]).ToString(); ;//操作系统类型(android:0  ios:1)*
-			sdkversion = ((object)jsonData["sdkversion"]).ToString(); ;//Android api版本（古老的版本使用旧版本api）*
-			channelid = ((object)jsonData["channelid"]).ToString(); ;//客户端渠道号
-			packageName = ((object)jsonData["packageName"]).ToString(); ;//包名*
-			versionCode = ((object)jsonData["versionCode"]).ToString(); ;//版本号*
-			versionName = ((object)jsonData["versionName"]).ToString(); ;//版本String*
-			appName = ((object)jsonData["appName"]).ToString(); ;//App名字*
-			mac = ((object)jsonData["mac"]).ToString(); ;//MAC
-			imei = ((object)jsonData["imei"]).ToString(); ;//手机串号
-			imsi = ((object)jsonData["imsi"]).ToString(); ;//手机SD卡序列号
-			operator1 = ((object)jsonData["operator1"]).ToString(); ;//手机运营商
-			androidId = ((object)jsonData["androidId"]).ToString(); ;//唯一标识码
-			model = ((object)jsonData["model"]).ToString(); ;//设备型号*
-			level = ((object)jsonData["level"]).ToString(); ;//设备分辨率*
-			version = ((object)jsonData["version"]).ToString(); ;//系统API内核版本*
-			screensize = ((object)jsonData["screensize"]).ToString(); ;//手机屏幕尺寸*
+			sdkid = jsonData["sdkid"].ToString();//渠道号
+			cpid = jsonData["cpid"].ToString();//游戏编码
+			appid = jsonData["appid"].ToString();//游戏ID
+			sdktype = jsonData["sdktype"].ToString();//操作系统类型(android:0  ios:1)*
+			sdkversion = jsonData["sdkversion"].ToString();//Android api版本（古老的版本使用旧版本api）*
+			channelid = jsonData["channelid"].ToString();//客户端渠道号
+			packageName = jsonData["packageName"].ToString();//包名*
+			versionCode = jsonData["versionCode"].ToString();//版本号*
+			versionName = jsonData["versionName"].ToString();//版本String*
+			appName = jsonData["appName"].ToString();//App名字*
+			mac = jsonData["mac"].ToString();//MAC
+			imei = jsonData["imei"].ToString();//手机串号
+			imsi = jsonData["imsi"].ToString();//手机SD卡序列号
+			operator1 = jsonData["operator1"].ToString();//手机运营商
+			androidId = jsonData["androidId"].ToString();//唯一标识码
+			model = jsonData["model"].ToString();//设备型号*
+			level = jsonData["level"].ToString();//设备分辨率*
+			version = jsonData["version"].ToString();//系统API内核版本*
+			screensize = jsonData["screensize"].ToString();//手机屏幕尺寸*
 			MyData.merchant = operator1;
 		}catch (System.Exception e) {
 			Debug.LogError ("setPhoneData=>error:=>"+ e);
@@ -790,30 +789,28 @@ public class PhoneData
 	}
 	public static string getPhoneData()
 	{
-		string phoneJson = string.Empty;
 		LitJson.JsonData json = new LitJson.JsonData();
-		json["sdkid"] = (LitJson.JsonData)sdkid;//渠道号
-		json["cpid"] = (LitJson.JsonData)cpid;//游戏编码
-		json["appid"] = (LitJson.JsonData)appid;//游戏ID
-		json["sdktype"] = (LitJson.JsonData)sdktype;//操作系统类型(android:0  ios:1)*
-		json["sdkversion"] = (LitJson.JsonData)sdkversion;//Android api版本（古老的版本使用旧版本api）*
-		json["channelid"] = (LitJson.JsonData)channelid;//客户端渠道号
-		json["packageName"] = (LitJson.JsonData)packageName;//包名*
-		json["versionCode"] = (LitJson.JsonData)versionCode;//版本号*
-		json["versionName"] = (LitJson.JsonData)versionName;//版本String*
-		json["appName"] = (LitJson.JsonData)appName;//App名字*
-		json["mac"] = (LitJson.JsonData)mac;//MAC
-		json["imei"] = (LitJson.JsonData)imei;//手机串号
-		json["imsi"] = (LitJson.JsonData)imsi;//手机SD卡序列号
-		json["operator1"] = (LitJson.JsonData)operator1;//手机运营商
-		json["androidId"] =(LitJson.JsonData) androidId;//唯一标识码
-		json["model"] = (LitJson.JsonData)model;//设备型号*
-		json["level"] = (LitJson.JsonData)level;//设备分辨率*
-		json["version"] = (LitJson.JsonData)version;//系统API内核版本*
-		json["screensize"] = (LitJson.JsonData)screensize;//手机屏幕尺寸*
+		json["sdkid"] = sdkid;//渠道号
+		json["cpid"] = cpid;//游戏编码
+		json["appid"] = appid;//游戏ID
+		json["sdktype"] = sdktype;//操作系统类型(android:0  ios:1)*
+		json["sdkversion"] = sdkversion;//Android api版本（古老的版本使用旧版本api）*
+		json["channelid"] = channelid;//客户端渠道号
+		json["packageName"] = packageName;//包名*
+		json["versionCode"] = versionCode;//版本号*
+		json["versionName"] = versionName;//版本String*
+		json["appName"] = appName;//App名字*
+		json["mac"] = mac;//MAC
+		json["imei"] = imei;//手机串号
+		json["imsi"] = imsi;//手机SD卡序列号
+		json["operator1"] = operator1;//手机运营商
+		json["androidId"] = androidId;//唯一标识码
+		json["model"] = model;//设备型号*
+		json["level"] = level;//设备分辨率*
+		json["version"] = version;//系统API内核版本*
+		json["screensize"] = screensize;//手机屏幕尺寸*
 
-		phoneJson = json.ToJson();
-		return phoneJson;
+		return json.ToJson();
 	}
 
 
