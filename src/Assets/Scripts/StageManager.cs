@@ -44,7 +44,7 @@ public class StageManager : MonoBehaviour {
     private readonly float addMapDis = 50;
     private readonly float removeMapDis = 200;
     private float StartPosition;
-	private float Random1;
+	private float gailvSum;
     public float shopRoleLength=0;
     private float shopRoleRate = 150;
     void Awake () {
@@ -180,9 +180,9 @@ public class StageManager : MonoBehaviour {
             }         
         }
 
-        GameObject road0 = Instantiate(Resources.Load("Prefabs/Road/RoadOrigin")) as GameObject;
-        road0.transform.parent = roadRoot;
-        road0.transform.position = new Vector3(fixedPos, 0, 3);
+        GameObject originRoad = Instantiate(Resources.Load("Prefabs/Road/RoadOrigin")) as GameObject;
+        originRoad.transform.parent = roadRoot;
+        originRoad.transform.position = new Vector3(fixedPos, 0, 3);
 
         target.position = new Vector3(fixedPos + 0.5f, targetPos.y, targetPos.z);
         target.GetComponent<MyPlayer>().FuHuo();
@@ -198,8 +198,8 @@ public class StageManager : MonoBehaviour {
             if (GameData.pifu[1] == 1) {//1号角色已经购买
                 return;
             }
-            ShopRole obj = getNoHasShopRole(1);
-            obj.transform.position = new Vector3(400+8, 0.2f, 5);
+            ShopRole role = getNoHasShopRole(1);
+            role.transform.position = new Vector3(400+8, 0.2f, 5);
             for (int i = 0; i < GameData.Instance.heroObj.dataArray.Length; i++) {
                 int Jiesuomi = GameData.Instance.heroObj.dataArray[i].Jiesuomi;
                 int Pricetype = GameData.Instance.heroObj.dataArray[i].Pricetype;
@@ -267,20 +267,20 @@ public class StageManager : MonoBehaviour {
     private int road_index;
     private int flag_i;
     private int kuandu;
-    private Road CreatRoad(int length)
+    private Road CreatRoad(int difficulty)
     {
-        if (length > 4)
+        if (difficulty > 4)
         {
-            length = 4;
+            difficulty = 4;
         }
-        else if (length < 0) {
-            length = 0;
+        else if (difficulty < 0) {
+            difficulty = 0;
         }
 
         int random = 0;
         if (road_index != 0)
         {
-            random = SelectRoad(length);
+            random = SelectRoad(difficulty);
             CreatFlag(random);
             GameObject road = Instantiate(roads[random]) as GameObject;
             road.transform.parent = roadRoot;
@@ -294,7 +294,7 @@ public class StageManager : MonoBehaviour {
                 road_index = 0;
                 
             }
-            Random1 = 0;
+            gailvSum = 0;
             random = 0;
             return road.GetComponent<Road>();
         }
@@ -318,7 +318,7 @@ public class StageManager : MonoBehaviour {
             road_index = 0;
             Debug.Log("road_index是"+road_index);
         }
-        Random1 = 0;
+        gailvSum = 0;
         random = 0;
         return road1.GetComponent<Road>();
 
@@ -333,9 +333,9 @@ public class StageManager : MonoBehaviour {
         //情况不同概率也不同
 		int random = 0;
 
-		while(gailv > BBJShuJu.BBjShuJuGaiLV0[random,index]+Random1)
+		while(gailv > BBJShuJu.BBjShuJuGaiLV0[random,index]+gailvSum)
         {
-            Random1 += BBJShuJu.BBjShuJuGaiLV0[random,index];
+            gailvSum += BBJShuJu.BBjShuJuGaiLV0[random,index];
             random++;
         }
 		float kuanduTemp = 0;
@@ -360,8 +360,7 @@ public class StageManager : MonoBehaviour {
 	}
     public int SelectRoad() {
         //随机产生数
-        float gailv = UnityEngine.Random.value * 3;
-        return (int)gailv;
+        return (int)(UnityEngine.Random.value * 3);
     }
 
     private void RefreshMap()
@@ -424,7 +423,7 @@ public class StageManager : MonoBehaviour {
                 if (shopRoleLength > shopRoleRate)
                 {
                     shopRoleLength = 0;
-                    GameObject shopRole = CreatShopRole(new Vector3(roadLength, 0.2f, 5f));
+                    CreatShopRole(new Vector3(roadLength, 0.2f, 5f));
                 }
             }
         }
@@ -435,7 +434,7 @@ public class StageManager : MonoBehaviour {
             {
                 Debug.Log("-------------------------长度是shopRoleLength" + shopRoleLength);
                 shopRoleLength = 0;
-                    GameObject shopRole = CreatShopRole(new Vector3(roadLength, 0.2f, 5f));
+                    CreatShopRole(new Vector3(roadLength, 0.2f, 5f));
             }
         }
      
@@ -445,18 +444,18 @@ public class StageManager : MonoBehaviour {
         if (roleID == -1) {//没有找到角色
             return null;
         }
-        ShopRole obj = getNoHasShopRole(roleID);
-        obj.transform.position = position;
-        return obj.gameObject;
+        ShopRole role = getNoHasShopRole(roleID);
+        role.transform.position = position;
+        return role.gameObject;
  
     }
 
     private ShopRole getNoHasShopRole(int noHasRoleID ) {
-        ShopRole obj = Instantiate(shopRole);
+        ShopRole role = Instantiate(shopRole);
 
-        obj.SetRoleID(noHasRoleID);
-        shopRoleList.Add(obj);
-        return obj;
+        role.SetRoleID(noHasRoleID);
+        shopRoleList.Add(role);
+        return role;
     }
 
     private int GetNoHasRole() {
@@ -470,17 +469,16 @@ public class StageManager : MonoBehaviour {
         if (noHasHero.Count == 0) {
             return -1;
         }
-        int roleID = noHasHero[UnityEngine.Random.Range(0, noHasHero.Count)];
-        return roleID;
+        return noHasHero[UnityEngine.Random.Range(0, noHasHero.Count)];
     }
 
     public void RemoveShopRole(int heroID) {
         for (int i = 0; i < shopRoleList.Count; i++) {
-            ShopRole obj = shopRoleList[i];
-            if (obj != null && obj.gameObject.active==true && obj.GetRoleID() == heroID)
+            ShopRole role = shopRoleList[i];
+            if (role != null && role.gameObject.active==true && role.GetRoleID() == heroID)
             {
                 Debug.Log("removeShopRole 删除==" + heroID);
-                obj.gameObject.SetActive(false);
+                role.gameObject.SetActive(false);
                 shopRoleList.RemoveAt(i);
                 i--;
             }
@@ -492,7 +490,7 @@ public class StageManager : MonoBehaviour {
     {
         if (fixedPos - enterPos > 90 * propCount)
         {
-            GameObject propObj = Instantiate(prop, new Vector3(fixedPos + 20, 2, 3.5f), Quaternion.identity) as GameObject;
+            Instantiate(prop, new Vector3(fixedPos + 20, 2, 3.5f), Quaternion.identity);
             propCount++;
         }
     }

@@ -13,8 +13,8 @@ public class JudgePlayerEnter : MonoBehaviour {
 	}
 
 	public void CreatTx_caizhong(){
-		GameObject temp = Instantiate(Tx_caizhong) as GameObject;
-		temp.transform.position = new Vector3 (transform.position.x, transform.position.y + 0.1f, transform.position.z);
-		Destroy (temp, 2);
+		GameObject effect = Instantiate(Tx_caizhong) as GameObject;
+		effect.transform.position = new Vector3 (transform.position.x, transform.position.y + 0.1f, transform.position.z);
+		Destroy (effect, 2);
 	}
 }

@@ -344,8 +344,8 @@ public class MyPlayer : MyRole {
 	{
 		if(!isDeadForCollHitBox)          //触发器碰撞确保执行一次
 		{
-			float initValue = Random.value;
-			if (initValue <= GameData.Instance.heroObj.dataArray[GameData.heroID].Fuhuojilv) {
+			float reviveRoll = Random.value;
+			if (reviveRoll <= GameData.Instance.heroObj.dataArray[GameData.heroID].Fuhuojilv) {
 				yield return new WaitForSeconds (3f);
 				StageManager.Instant.OriginPointInit ();
 			} else {
@@ -495,12 +495,12 @@ public class MyPlayer : MyRole {
         animator.SetBool("fly", false);
         other.transform.GetComponent<bushoujia>().CreatTrapEffect();
     }
-	void ColliderTnt(GameObject obj)
+	void ColliderTnt(GameObject tnt)
 	{
 		Music.Instance().playSound("Audio_Boom");
-		GameObject temp = Instantiate (Resources.Load ("Effect/EffectTNT"), transform.position, Quaternion.identity) as GameObject;
-		Destroy (temp,1f);
-		Destroy (obj);
+		GameObject effect = Instantiate (Resources.Load ("Effect/EffectTNT"), transform.position, Quaternion.identity) as GameObject;
+		Destroy (effect,1f);
+		Destroy (tnt);
 
 		if (!is_death) {
 			setDead ();
@@ -515,12 +515,12 @@ public class MyPlayer : MyRole {
 		}
 	}
 
-	void ColliderTnt_dead(GameObject obj)
+	void ColliderTnt_dead(GameObject tnt)
 	{
 		Music.Instance().playSound("Audio_Boom");
-		GameObject temp = Instantiate (Resources.Load ("Effect/EffectTNT"), transform.position, Quaternion.identity) as GameObject;
-		Destroy (temp,1f);
-		Destroy (obj);
+		GameObject effect = Instantiate (Resources.Load ("Effect/EffectTNT"), transform.position, Quaternion.identity) as GameObject;
+		Destroy (effect,1f);
+		Destroy (tnt);
 			Debug.Log ("进入炸弹");
 			setDead ();
 			BoomFly ();
@@ -615,7 +615,7 @@ public class MyPlayer : MyRole {
 	IEnumerator ShengChengPadiTX()
 	{
 		yield return new WaitForSeconds(0.1f);
-		GameObject temp = Instantiate(paditx, new Vector3(transform.position.x, 0,transform.position.z), Quaternion.identity) as GameObject;
+		Instantiate(paditx, new Vector3(transform.position.x, 0,transform.position.z), Quaternion.identity);
 	}
 
 	// 死亡 active 碰撞盒子

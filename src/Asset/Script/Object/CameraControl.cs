@@ -205,8 +205,8 @@ public class CameraControl : MonoBehaviour
 			{
 				Time.timeScale = lookBossDeadTimeScaleMin;
 			}
-			Vector3 vt = target.position + new Vector3 (0, bossDeadY, -bossDeadZ);
-			if (Vector3.Distance (transform.position, vt) <= 0.3f)
+			Vector3 lookPoint = target.position + new Vector3 (0, bossDeadY, -bossDeadZ);
+			if (Vector3.Distance (transform.position, lookPoint) <= 0.3f)
 			{
 				lookBossDeadState = 1;
 				isAllEnemyDead = true;

@@ -8,7 +8,7 @@ public class OrganBase : MonoBehaviour
 	public Transform ShoutDownTran; // DropBox中心
 	public Vector3 OrganDropForce;//下落的力
 
-	private Rigidbody temp;
+	private Rigidbody organRigidbody;
 	private bool isDropDown;
 
 	BoxCollider[] organBaseBoxColliders;
@@ -64,8 +64,6 @@ public class OrganBase : MonoBehaviour
 		xianrenzhang,
 		guanzi}
 
-	;
-
 	public virtual void Drop ()
 	{
 		if (isDropDown)
@@ -79,11 +77,11 @@ public class OrganBase : MonoBehaviour
 		}
 		isDropDown = true;
 		OrganDropForce.Set (OrganDropForce.x * 1f, OrganDropForce.y, OrganDropForce.z);
-		temp = GetComponent<Rigidbody> ();
-		temp.AddForce (OrganDropForce, ForceMode.Force);
-		temp.useGravity = true;
-		temp.isKinematic = false;
-		temp.constraints = RigidbodyConstraints.None; // 刚体上不要有任何约束 坠落 （原本是123456都被锁定了）
+		organRigidbody = GetComponent<Rigidbody> ();
+		organRigidbody.AddForce (OrganDropForce, ForceMode.Force);
+		organRigidbody.useGravity = true;
+		organRigidbody.isKinematic = false;
+		organRigidbody.constraints = RigidbodyConstraints.None; // 刚体上不要有任何约束 坠落 （原本是123456都被锁定了）
 		Invoke ("FreezeRigibody", 10); // 10秒后调用FreezeRigibody函数
 		if (ShoutDownTran) { // 若ShoutDownTran存在
 		} else {
@@ -92,6 +90,6 @@ public class OrganBase : MonoBehaviour
 	}
 
 	void FreezeRigibody() {
-		temp.constraints = RigidbodyConstraints.FreezeAll; // 锁定全部位置和旋转
+		organRigidbody.constraints = RigidbodyConstraints.FreezeAll; // 锁定全部位置和旋转
 	}
 }
