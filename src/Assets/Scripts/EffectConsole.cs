@@ -22,17 +22,16 @@ public class EffectConsole : MonoBehaviour {
     public void OnDestroy(){
         sPool.DespawnAll();
     }
-	public void addEffCallback(GameObject s1){
-		Debug.Log("addEffCallback==" + s1.name);
+	public void addEffCallback(GameObject effect){
+		Debug.Log("addEffCallback==" + effect.name);
 	}
-    public void addFollowEffCallback(FollowObjectEffect s1)
+    public void addFollowEffCallback(FollowObjectEffect followEffect)
     {
-        Debug.Log("addFollowEffCallback==" + s1.name);
+        Debug.Log("addFollowEffCallback==" + followEffect.name);
     }
     //播放特效
     public GameObject addEff(Vector3 v3,EffType type,float removeTime=1.5f) {
-        Transform tf = null;
-        tf = sPool.Spawn(type.ToString());
+        Transform tf = sPool.Spawn(type.ToString());
         tf.position = v3;
         tf.gameObject.SetActive(true);       
         sPool.Despawn(tf,removeTime);
@@ -41,8 +40,7 @@ public class EffectConsole : MonoBehaviour {
     //播放特效并且有人跟随
     public FollowObjectEffect addFollowEff(GameObject gobj , FollowEffect type,float removeTime)
     {
-        Transform tf = null;
-        tf = sPool.Spawn(type.ToString());
+        Transform tf = sPool.Spawn(type.ToString());
         FollowObjectEffect fobj  = tf.GetComponent<FollowObjectEffect>();
         fobj.init(gobj ,type,removeTime);
         tf.gameObject.SetActive(true);

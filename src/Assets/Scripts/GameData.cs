@@ -313,7 +313,7 @@ public class GameData : MonoBehaviour
     public void addOldMailID(int id)
     {
         if (oldMailIDs.Equals(string.Empty))
-            oldMailIDs = oldMailIDs + string.Empty + id;
+            oldMailIDs = oldMailIDs + id;
         else
         {
             string[] oldIDs = oldMailIDs.Split(',');
@@ -329,8 +329,7 @@ public class GameData : MonoBehaviour
 
     public static Color getColor()
     {
-        Color color = new Color(1f, 1f, 1f, 1f);
-        return color;
+        return new Color(1f, 1f, 1f, 1f);
     }
 
 }

@@ -46,8 +46,8 @@ public class LoadingHUDControl : MonoBehaviour {
         loadNum = 0;
         jindutiao.fillAmount = 0;
         System.Random rand = new System.Random();
-        int a = rand.Next(0, tips_str.Length);
-        Tips.text = "温馨提示：" + tips_str[a];
+        int tipIndex = rand.Next(0, tips_str.Length);
+        Tips.text = "温馨提示：" + tips_str[tipIndex];
         Debug.Log("Loading Scene Name: " + LoadLevel.sceneName);
         next();
     }

@@ -185,14 +185,14 @@ public class LobbyHUDControl : MonoBehaviour
     private void setShoujiNum()
     {
         mapName.sprite = mapNameSprite[levelID];
-        int li = 0;
+        int remainingMi = 0;
         if (levelID > 0)
         {
-            li = GameData.Instance.levelObj.dataArray[levelID - 1].Num - GameData.levelMi[levelID - 1];
+            remainingMi = GameData.Instance.levelObj.dataArray[levelID - 1].Num - GameData.levelMi[levelID - 1];
         }
         shoujiImage.sprite = shoujiSprite[levelID];
         shoujiText.text = GameData.shoujiNum[levelID] + "/" + GameData.shoujiNumMax[levelID];
-        if (levelID < 1 || li < 1)
+        if (levelID < 1 || remainingMi < 1)
         {
             kaishi.SetActive(true);
             jiesuo.SetActive(false);
@@ -200,7 +200,7 @@ public class LobbyHUDControl : MonoBehaviour
         }
         else
         {
-            mapJiesuoNum.text = li.ToString();
+            mapJiesuoNum.text = remainingMi.ToString();
             kaishi.SetActive(false);
             jiesuo.SetActive(true);
             mapJiesuoImage.sprite = jiesuoMapSprite[levelID - 1];

@@ -143,10 +143,10 @@ public class SaveData
         {
             return;
         }
-        GameObject obj = new GameObject("SaveDataTimer");
-        obj.hideFlags = HideFlags.HideAndDontSave;
-        Object.DontDestroyOnLoad(obj);
-        timer = obj.AddComponent<SaveDataTimer>();
+        GameObject timerObject = new GameObject("SaveDataTimer");
+        timerObject.hideFlags = HideFlags.HideAndDontSave;
+        Object.DontDestroyOnLoad(timerObject);
+        timer = timerObject.AddComponent<SaveDataTimer>();
     }
 }
 

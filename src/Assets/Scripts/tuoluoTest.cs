@@ -5,7 +5,7 @@ public class tuoluoTest : MonoBehaviour
 	private void Start()
 	{
 		this.cController = base.GetComponent<CharacterController>();
-		this.t2 = this.tf_tl.gameObject.GetComponent<tuoluo2Test>();
+		this.tuoluo2 = this.tf_tl.gameObject.GetComponent<tuoluo2Test>();
 		this.rDoby = base.GetComponent<Rigidbody>();
 	}
 	
@@ -50,7 +50,7 @@ public class tuoluoTest : MonoBehaviour
 	
 	public Transform tf_tl;
 	
-	private tuoluo2Test t2;
+	private tuoluo2Test tuoluo2;
 	
 	private Vector3 velocity;
 }

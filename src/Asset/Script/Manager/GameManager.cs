@@ -6,9 +6,8 @@ public class GameManager
 	{
 		get
 		{
-			GameManager inst = null != instant ? instant : new GameManager ();
-			instant = inst;
-			return inst;
+			instant = null != instant ? instant : new GameManager ();
+			return instant;
 		}
 		private set { instant = value; }
 	}

@@ -17,8 +17,8 @@ public class UtilityManager
 			Mathf.Round(vec.z*100)/100;
 	}
 	public static Vector3 StringToVector3(string str) {
-		string[] _temp = str.Split ('>');
-		return new Vector3 (float.Parse (_temp [0]), float.Parse (_temp [1]), float.Parse (_temp [2]));
+		string[] parts = str.Split ('>');
+		return new Vector3 (float.Parse (parts [0]), float.Parse (parts [1]), float.Parse (parts [2]));
 	}
 	/**
 	 * 求X位置 已知角度和半径

@@ -27,16 +27,16 @@ public class Buff : MonoBehaviour
 
     public bool IsBuff(BuffBase buffBase)
     {
-        int _temp=0;
+        int sameNameCount=0;
         for (int i = 0; i < buffList.Count; i++)
         {
             if (buffList[i].buffName == buffBase.buffName)
             {
-                _temp++;
+                sameNameCount++;
             }
         }
 
-        if (_temp < buffBase.buffInfo.superpositionMax)
+        if (sameNameCount < buffBase.buffInfo.superpositionMax)
         {
             return true;
         }

@@ -17,15 +17,15 @@ public class BuffManager : MonoBehaviour {
 
     public void AddBuff(GameObject obj, BuffBase buff)
     {
-        Buff b= obj.GetComponent<Buff>();
-        if (b)
+        Buff buffComponent= obj.GetComponent<Buff>();
+        if (buffComponent)
         {
-            b.AddBuff(obj, buff);
+            buffComponent.AddBuff(obj, buff);
         }
         else
         {
-            Buff buff1= obj.AddComponent<Buff>();
-            buff1.AddBuff(obj, buff);
+            Buff newBuffComponent= obj.AddComponent<Buff>();
+            newBuffComponent.AddBuff(obj, buff);
         }
     }
 

@@ -3,7 +3,6 @@ using UnityEngine;
 public class RoleHit : MonoBehaviour
 {
     public HitInterface Strategy (int id){
-        HitInterface hit = new Hit_1();
-        return hit;
+        return new Hit_1();
     }
 }

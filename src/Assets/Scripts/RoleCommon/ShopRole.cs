@@ -21,9 +21,9 @@ public class ShopRole : MonoBehaviour
             heroID1_tips.SetActive(true);
         }
         else {
-            int temp = UnityEngine.Random.Range(0, tips.Length);
+            int shownTipIndex = UnityEngine.Random.Range(0, tips.Length);
             for (int i = 0; i < tips.Length; i++) {
-                tips[i].SetActive(temp == i ? true: false);
+                tips[i].SetActive(shownTipIndex == i ? true: false);
             }
         }
         

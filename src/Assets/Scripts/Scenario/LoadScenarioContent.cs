@@ -30,7 +30,7 @@ public class LoadScenarioContent{
         for (int u = 0; u < txtGape.Length; u++)
         {
             ScenarioContentInfo plotDialog = new ScenarioContentInfo();
-            int temp = -1;
+            int contentIndex = -1;
             string[] everyCon = txtGape[u].Split('\n');
             for (int i = 0; i < everyCon.Length; i++)
             {
@@ -42,7 +42,7 @@ public class LoadScenarioContent{
                 }
                 else if (everyDialCon.Length == 3)
                 {
-                    temp++;
+                    contentIndex++;
                     EveryContentInfo everyInfo = new EveryContentInfo();
                     everyInfo.name = everyDialCon[0];
                     everyInfo.headPortrait = everyDialCon[1];
@@ -51,9 +51,9 @@ public class LoadScenarioContent{
                 }
                 else
                 {
-                    if (!string.IsNullOrEmpty(everyDialCon[0]) && temp < plotDialog.contentList.Count && temp >= 0)
+                    if (!string.IsNullOrEmpty(everyDialCon[0]) && contentIndex < plotDialog.contentList.Count && contentIndex >= 0)
                     {
-                        plotDialog.contentList[temp].contentTextList.Add(everyDialCon[0].Trim());
+                        plotDialog.contentList[contentIndex].contentTextList.Add(everyDialCon[0].Trim());
                     }
                 }
             }

@@ -26,8 +26,8 @@ public class Scenario
         for (int u = 0; u < textStr.Count; u++)
         {
             dm.next.SetActive(false);
-            bool isTemp = false;
-            while (!isTemp)
+            bool isShown = false;
+            while (!isShown)
             {
                 StringBuilder tempText = new StringBuilder();
                 for (int i = 0; i < textStr[u].Length; i++)
@@ -35,9 +35,9 @@ public class Scenario
                     tempText.Append(textStr[u][i]);
                     dm.dialogBox.text = tempText.ToString();
                     //当每逐一个文字输入屏幕后，允许玩家直接按一下屏幕，来显示一次全部的文本
-                    for (float temp = 0; temp < 0.1f; )
+                    for (float elapsed = 0; elapsed < 0.1f; )
                     {
-                        temp += Time.deltaTime;
+                        elapsed += Time.deltaTime;
                         if (isInputDele())
                         {
                             i = textStr[u].Length;
@@ -46,7 +46,7 @@ public class Scenario
                         yield return null;
                     }
                 }
-                isTemp = true;
+                isShown = true;
             }
             if (!dm.next.activeSelf)
             {

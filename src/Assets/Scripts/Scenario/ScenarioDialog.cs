@@ -137,36 +137,36 @@ public class ScenarioDialog : Scenario {
 
                 return;
             }
-            int temp = -1;
+            int speakerIndex = -1;
             for (int u = 0; u < dm.Length; u++)
             {
                 if (dm[u].personName.text == name)
                 {
-                    temp = u;
+                    speakerIndex = u;
                     break;
                 }
             }
-            if (temp != -1)
+            if (speakerIndex != -1)
             {
-                dm[temp].head.color = Color.white;
-                if (temp == 1)//改变另一个人的位置
+                dm[speakerIndex].head.color = Color.white;
+                if (speakerIndex == 1)//改变另一个人的位置
                 {
                     if (index + 1 < sci.contentList.Count)
                     {
-                        dm[temp - 1].head.sprite = GetSprite(sci.contentList[index + 1].headPortrait);
-                        dm[temp - 1].personName.text = sci.contentList[index + 1].name;
+                        dm[speakerIndex - 1].head.sprite = GetSprite(sci.contentList[index + 1].headPortrait);
+                        dm[speakerIndex - 1].personName.text = sci.contentList[index + 1].name;
                     }
-                    dm[temp - 1].head.color = Color.gray;
+                    dm[speakerIndex - 1].head.color = Color.gray;
 
                 }
                 else
                 {
                     if (index + 1 < sci.contentList.Count)
                     {
-                        dm[temp + 1].head.sprite = GetSprite(sci.contentList[index + 1].headPortrait);
-                        dm[temp + 1].personName.text = sci.contentList[index + 1].name;
+                        dm[speakerIndex + 1].head.sprite = GetSprite(sci.contentList[index + 1].headPortrait);
+                        dm[speakerIndex + 1].personName.text = sci.contentList[index + 1].name;
                     }
-                    dm[temp + 1].head.color = Color.gray;
+                    dm[speakerIndex + 1].head.color = Color.gray;
                 }
             }
             else

@@ -22,6 +22,6 @@ namespace HttpDelegate{
 		public static string mInvitationReplyUrl = ip+"invitationReply.do?reply=";
 		public static string mNginxConnectUrl = at("http://192.168.1.120:8088/activity?id=");
 		/// <summary> 环境变量GAME_SERVER（如 http://127.0.0.1:8088）把三个服务器地址都指向本机，未设置时用上面写定的地址 </summary>
-		static string at(string url) { string s = System.Environment.GetEnvironmentVariable("GAME_SERVER"); return string.IsNullOrEmpty(s) ? url : s.TrimEnd('/') + url.Substring(url.IndexOf('/', 7)); }
+		static string at(string url) { string server = System.Environment.GetEnvironmentVariable("GAME_SERVER"); return string.IsNullOrEmpty(server) ? url : server.TrimEnd('/') + url.Substring(url.IndexOf('/', 7)); }
 	}
 }

@@ -40,24 +40,24 @@ public class MyHttp : MonoBehaviour
          
             st_newVer = data["object"]["newVer"].ToString();
 
-            JsonData mMailListJson = data["object"]["fileVOs"];
+            JsonData fileListJson = data["object"]["fileVOs"];
             
             string svePlayerVer = PlayerPrefs.GetString(GAME_FILEOLDVER, GameData.oldVer);
-            if(getFileVerIsNew(st_newVer, svePlayerVer ) && mMailListJson.Count > 0)
+            if(getFileVerIsNew(st_newVer, svePlayerVer ) && fileListJson.Count > 0)
             {
 
 
-                for (int i = 0; i < mMailListJson.Count; i++)
+                for (int i = 0; i < fileListJson.Count; i++)
                 {
-                    DownFile tem= new DownFile();
-                    tem.id = int.Parse( mMailListJson[i]["id"].ToString());
-                    tem.name = mMailListJson[i]["name"].ToString();
-                    downFile.Add(tem);
+                    DownFile file= new DownFile();
+                    file.id = int.Parse( fileListJson[i]["id"].ToString());
+                    file.name = fileListJson[i]["name"].ToString();
+                    downFile.Add(file);
                 }
                 StartCoroutine(getFile());
             }
             
-            if (FrameworkInit.Instance.isNetLog) Debug.Log("st_newVer==================" + st_newVer +"      mMailListJson.Count=="+ mMailListJson.Count);
+            if (FrameworkInit.Instance.isNetLog) Debug.Log("st_newVer==================" + st_newVer +"      fileListJson.Count=="+ fileListJson.Count);
         }
         catch (System.Exception e)
         {
@@ -120,11 +120,11 @@ public class MyHttp : MonoBehaviour
                 return false;
             }
             stream = new System.IO.FileStream(fullName, System.IO.FileMode.Create);
-            byte[] bs = w.bytes;
-            int length = bs.Length;
+            byte[] bytes = w.bytes;
+            int length = bytes.Length;
             if (length > 0)
             {
-                stream.Write(bs, 0, length);
+                stream.Write(bytes, 0, length);
             }
            
         }
@@ -215,7 +215,7 @@ public class MyHttp : MonoBehaviour
 
     JsonData init()
     {
-        JsonData json = new JsonData
+        return new JsonData
         {
             ["gameUid"] = MyData.gameUid,
             ["channelUid"] = MyData.gameCid,
@@ -232,8 +232,6 @@ public class MyHttp : MonoBehaviour
             ["brand"] = "192.168.1.1",
             ["uid"] = "桌面测试Sam"
         };
-
-        return json;
     }
 
 
