@@ -17,7 +17,7 @@ public class CreatCar : MonoBehaviour {
 		if (car && !MyPlayer.myPlayer.is_death) { // 若跑车不为空
 			GameObject carr = Instantiate (car, transform.position, Quaternion.identity) as GameObject; // 实例化，把汽车Clone出来
 			carr.transform.localEulerAngles = new Vector3 (0, 180.0f, 0); // 车的朝向
-			carr.transform.parent = transform.transform; // 父对象
+			carr.transform.parent = transform; // 父对象
 		}
 	}
 }

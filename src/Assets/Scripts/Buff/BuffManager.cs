@@ -11,7 +11,7 @@ public class BuffManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         instance = this;
-        StartCoroutine(ie());
+        StartCoroutine(TestEverySecond());
         
     }
 
@@ -29,7 +29,7 @@ public class BuffManager : MonoBehaviour {
         }
     }
 
-    IEnumerator ie()
+    IEnumerator TestEverySecond()
     {
         int i = 0;
         while (i < 5)
