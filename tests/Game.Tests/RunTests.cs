@@ -57,7 +57,7 @@ public class RunTests : ExampleTest, IDisposable
         at(ahead(tag).transform.position.x + 0.1f, 0, 3);
     }
 
-    // ---------------- the jobs ----------------
+    // ---------------- the run ----------------
 
     [Fact]
     public void StageIsBuiltFromTheSavedFlagAndKeptAheadOfTheHero()
